@@ -1,0 +1,10 @@
+public class CureUtil
+{
+    /// <summary>
+    /// Passes both a flat amount and a percentage amount to the unit.
+    /// </summary>
+    public static void TakeCure(ControlBase effecter, float value, float percentageValue)
+    {
+        effecter.TakeCure(new CureProcessorData(value, percentageValue));
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes itself one second after it spawns.
+/// </summary>
+public class EnemyDeadEffect : MonoBehaviour
+{
+    void Start()
+    {
+        Destroy(gameObject, 1f);
+    }
+}

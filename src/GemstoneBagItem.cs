@@ -1,0 +1,62 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// A bag slot for a gem, tinted and given a background by the gem's grade.
+/// </summary>
+public class GemstoneBagItem : MonoBehaviour
+{
+
+    public Texture DefaultTexture;
+    public RawImage GemstoneIcon;
+    public Image SelectImage;
+    public Image BG;
+
+    public Sprite whiteTex;
+    public Sprite greenTex;
+    public Sprite blueTex;
+    public Sprite purpleTex;
+    public Sprite orangeTex;
+    public Sprite redTex;
+    public Button GemstonBtn;
+    public Gemstone Gemstone;
+
+    private Action<Gemstone> ClickAction;
+
+    /// <summary>
+    /// Unlisted grades keep the button's previous tint and background.
+    /// </summary>
+    private void SetColor(EquipmentLevelEnum equipmentLevelEnum)
+    {
+        switch (equipmentLevelEnum)
+        {
+            case EquipmentLevelEnum.White:
+                GemstonBtn.image.color = Color.white;
+                BG.sprite = whiteTex;
+                break;
+            case EquipmentLevelEnum.Green:
+                GemstonBtn.image.color = Color.green;
+                BG.sprite = greenTex;
+                break;
+            case EquipmentLevelEnum.Blue:
+                GemstonBtn.image.color = Color.blue;
+                BG.sprite = blueTex;
+                break;
+            case EquipmentLevelEnum.Purple:
+                GemstonBtn.image.color = new Color(1.0f, 0.0f, 1.0f, 1);
+                BG.sprite = purpleTex;
+                break;
+            case EquipmentLevelEnum.Orange:
+                GemstonBtn.image.color = new Color(0.91f, 0.33f, 0.12f);
+                BG.sprite = orangeTex;
+                break;
+            case EquipmentLevelEnum.Red:
+                GemstonBtn.image.color = Color.red;
+                BG.sprite = redTex;
+                break;
+            default:
+                break;
+        }
+
+    }
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+
+/// <summary>
+/// Permanent buff that raises the magic attack percentage only while health is below half.
+/// </summary>
+public class No12PlacementBuff : BuffBase
+{
+    public No12PlacementBuff(ControlBase controlBase = null) : base(
+        controlBase,
+        BuffType.Continuous,
+        BuffEffectType.PositiveBuff,
+        BuffCoverType.StandAlone,
+        float.PositiveInfinity)
+    {
+    }
+
+    public override int GetPriority()
+    {
+        return 0;
+    }
+
+
+    public override object ProcessBuffEffect(object data)
+    {
+        var processData = data as PropertyProcessorData;
+        // Strictly below half: at exactly 50% no bonus; the float casts prevent integer division
+        // to 0.
+        if ((float)processData.hp / (float)processData.maxHp < 0.5f)
+        {
+            // Adds 0.01 per level, so level 3 gives +0.03, which the description shows as "3%".
+            processData.magicAttackPercentage += 0.01f * level;
+        }
+
+        return data;
+    }
+
+    public override System.Type GetAnimationType()
+    {
+        return typeof(No12PlacementBuffAnimation);
+    }
+
+    public override string GetBuffDescribe()
+    {
+        return string.Format("当血量低于50%时, 增加{0}%的魔法攻击力", level * 1f);
+    }
+
+    /// <summary>
+    /// Uses the int value of the grade in place of level so text can be shown before the buff is
+    /// created.
+    /// </summary>
+    public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)
+    {
+        return string.Format("当血量低于50%时, 增加{0}%的魔法攻击力", (int)levelEnum * 1f);
+    }
+
+    public override int GetBuffId()
+    {
+        return 12;
+    }
+
+    public override IBuff CreateBuff(ControlBase controlBase, EquipmentLevelEnum equipmentLevelEnum,
+        object extraData = null)
+    {
+        No12PlacementBuff buff = new No12PlacementBuff(controlBase);
+        buff.SetBuffLevel(equipmentLevelEnum);
+        return buff;
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+
+public class No38PlacementBuff : BuffBase
+{
+	/// <summary>
+	/// Proc buff on cast-skill events. It applies placement buff 20 when skill 0x19 is cast.
+	/// </summary>
+	public No38PlacementBuff(ControlBase controlBase = null) : base(controlBase, BuffType.CastSkill, BuffEffectType.PositiveBuff, BuffCoverType.StandAlone, float.PositiveInfinity)
+	{
+	}
+
+	public override int GetPriority()
+	{
+		return 0;
+	}
+
+	public override object ProcessBuffEffect(object data)
+	{
+		// The 30% roll is checked only after the skill id matches, so other skills never consume a
+		// random draw.
+		if ((data as CastSkillProcessorData).skillId == 0x19 && UnityEngine.Random.Range(0f, 1f) < 0.3f)
+		{
+			// The child buff is created at this buff's level, so its strength follows the
+			// equipment level.
+			var buff_id20 = Singleton<PlacementBuffManager>.Instance.GetBuff(20);
+			var newBuff = buff_id20.CreateBuff(controlBase, (EquipmentLevelEnum)level, null);
+			BuffUtil.TakeBuff(controlBase, newBuff);
+		}
+		return data;
+	}
+
+	public override Type GetAnimationType()
+	{
+		return typeof(NoneBuffAnimation);
+	}
+
+	public override string GetBuffDescribe()
+	{
+		// 当释放大招时，30%几率增加{0}%灵巧，持续2秒
+		return string.Format("当释放大招时，30%几率增加{0}%灵巧，持续2秒", level * 0.5f);
+	}
+
+	public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)
+	{
+		// 当释放大招时，30%几率增加{0}%灵巧，持续2秒
+		return string.Format("当释放大招时，30%几率增加{0}%灵巧，持续2秒", (int)levelEnum * 0.5f);
+	}
+
+	public override int GetBuffId()
+	{
+		return 0x26;
+	}
+
+	public override IBuff CreateBuff(ControlBase controlBase, EquipmentLevelEnum equipmentLevelEnum, object extraData = null)
+	{
+		var buff = new No38PlacementBuff(controlBase);
+		buff.SetBuffLevel(equipmentLevelEnum);
+		return buff;
+	}
+}

@@ -1,0 +1,60 @@
+using Cysharp.Threading.Tasks;
+using DG.Tweening;
+using System;
+using UnityEngine;
+
+/// <summary>
+/// 当造成伤害时30%几率增加1.5%能量回复
+/// </summary>
+public class No65PlacementBuff : BuffBase {
+    /// <summary>
+    /// Passive effect that reacts to damage dealt, has infinite duration and stands alone when
+    /// applied.
+    /// </summary>
+    public No65PlacementBuff(ControlBase controlBase = null) : base(controlBase, BuffType.CauseDemage, BuffEffectType.PositiveBuff, BuffCoverType.StandAlone, float.PositiveInfinity) {
+
+    }
+
+    public override int GetPriority() {
+        return 0;
+    }
+
+    public override object ProcessBuffEffect(object data) {
+
+        float randomValue = UnityEngine.Random.Range(0.0f, 1.0f);
+        // This passes on about 30% of hits dealt. The damage data is never read, so counter hits
+        // can also roll.
+        if (randomValue < 0.30f) {
+            IBuff buff = Singleton<PlacementBuffManager>.Instance.GetBuff(17);
+            // The timed boost is created at this effect's level, so its strength follows the
+            // equipment level.
+            IBuff runtimeBuff = buff.CreateBuff(controlBase, (EquipmentLevelEnum)level);
+            BuffUtil.TakeBuff(controlBase, runtimeBuff);
+        }
+
+        return data;
+    }
+
+    public override Type GetAnimationType() {
+        return typeof(No65PlacementBuffAnimation);
+    }
+
+    public override string GetBuffDescribe() {
+        // The text scales by 0.5 per level, so level 3 shows 1.5%.
+        return $"当受到伤害时，30%几率增加{level * 0.5f}%能量回复，持续2秒";
+    }
+
+    public override string GetBuffDescribe(EquipmentLevelEnum levelEnum) {
+        return $"当受到伤害时，30%几率增加{(int)levelEnum * 0.5f}%能量回复，持续2秒";
+    }
+
+    public override int GetBuffId() {
+        return 65;
+    }
+
+    public override IBuff CreateBuff(ControlBase controlBase, EquipmentLevelEnum equipmentLevelEnum, object extraData = null) {
+        No65PlacementBuff buff = new No65PlacementBuff(controlBase);
+        buff.SetBuffLevel(equipmentLevelEnum);
+        return buff;
+    }
+}

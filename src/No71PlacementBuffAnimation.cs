@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the "mianyipugong" body effect while this placement buff is active.
+/// </summary>
+public class No71PlacementBuffAnimation : BuffAnimationBase
+{
+    public override void StartAnimation(ControlBase controlBase)
+    {
+        base.StartAnimation(controlBase);
+        // The effect is kept in the inherited field so StopAnimation can destroy it.
+        effect = EffectUtils.TakeEffect(controlBase, ResourceDefine.BuffEffect + "mianyipugong", ControlSkeletonEnum.Body);
+    }
+
+    public override void StopAnimation()
+    {
+        GameObject.Destroy(effect);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[SerializeField]
+public class UserRequest
+{
+    public string openid;
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Destroys itself 0.87 s after it spawns.
+/// </summary>
+public class WateSkillTriggerEffect : MonoBehaviour
+{
+
+    void Start()
+    {
+        Destroy(gameObject, 0.87f);
+    }
+}
