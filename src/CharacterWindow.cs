@@ -288,7 +288,7 @@ public class CharacterWindow : UIBase
             // The next threshold is the one at position count - 1. With 2 heroes,
             // playerCountByStage[1] is the stage that unlocks the third.
             int needCheckPoint = SingletonMono<PlayerSpawner>.Instance.playerConfig.playerCountByStage[Singleton<UserManager>.Instance.GetPlacementPlayerControlInfo().Count - 1];
-            ToastManager.Instance.ShowToast($"必须通关第{needCheckPoint}世界", toastTimer: 1f);
+            ToastManager.Instance.ShowToast($"必须通关第{needCheckPoint}世界", duringTime: 1f);
             return;
         }
         List<PlacementPlayerControlInfo> placementPlayerControlInfos = Singleton<UserManager>.Instance.GetPlacementPlayerControlInfo();
@@ -367,7 +367,7 @@ public class CharacterWindow : UIBase
         if (value != 0)
         {
             PlayerPrefs.SetInt(FREE_PROPERTY_RESET_KEY, value - 1);
-            ToastManager.Instance.ShowToast("属性重置券生效，已重置属性", toastTimer: 1);
+            ToastManager.Instance.ShowToast("属性重置券生效，已重置属性", duringTime: 1);
             currentSelectPlayer.ResetProperty();
             ResetCharacter();
             RefreshResetTicket();
@@ -384,7 +384,7 @@ public class CharacterWindow : UIBase
         if (value != 0)
         {
             PlayerPrefs.SetInt(FREE_SKILL_RESET_KEY, value - 1);
-            ToastManager.Instance.ShowToast("技能重置券生效，已重置技能", toastTimer: 1);
+            ToastManager.Instance.ShowToast("技能重置券生效，已重置技能", duringTime: 1);
             currentSelectPlayer.ResetSkill();
             ResetCharacter();
             RefreshSkillItem();

@@ -23,7 +23,7 @@ public class DailyMissionItem : MonoBehaviour
         missionName.text = Singleton<DailyMissionManager>.Instance.GetDailyMissionName(dailyMissionEnum);
         int min = 0;
         int max = 0;
-        bool isAccomplish = Singleton<DailyMissionManager>.Instance.CheckProgress(dailyMissionEnum, out min, out max);
+        bool isAccomplish = Singleton<DailyMissionManager>.Instance.CheckProgress(dailyMissionEnum, ref min, ref max);
         // A max of zero gives a non-finite value here; the text below clamps min so overshoot
         // shows as max/max.
         progress.value = (float)min / (float)max;
@@ -58,7 +58,7 @@ public class DailyMissionItem : MonoBehaviour
         int max = 0;
         // Progress is checked again at click time rather than trusting the label set earlier,
         // since it can change while the row is shown.
-        bool isAccomplish = Singleton<DailyMissionManager>.Instance.CheckProgress(dailyMissionEnum, out min, out max);
+        bool isAccomplish = Singleton<DailyMissionManager>.Instance.CheckProgress(dailyMissionEnum, ref min, ref max);
         if (isAccomplish)
         {
             var dailyMissionAlreadyReward = Singleton<UserManager>.Instance.GetDailyMissionAlreadyReward();

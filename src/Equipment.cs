@@ -301,4 +301,39 @@ public class Equipment : GoodsInfo, IEquipment
     {
         return equipmentInfo.Version;
     }
+
+    /// <summary>
+    /// The gems set on this item itself (old mosaic panel), one per slot; an empty list when none.
+    /// </summary>
+    public List<Gemstone> GetGemStone()
+    {
+        List<Gemstone> gemstones = new List<Gemstone>();
+        if (equipmentInfo.gemstoneInfoList == null)
+        {
+            return gemstones;
+        }
+        for (int i = 0; i < equipmentInfo.gemstoneInfoList.Count; i++)
+        {
+            Gemstone gemstone = new Gemstone();
+            gemstone.SetGemstoneInfo(equipmentInfo.gemstoneInfoList[i]);
+            gemstones.Add(gemstone);
+        }
+        return gemstones;
+    }
+
+    /// <summary>
+    /// Puts the gem into slot index; a gem without info empties the slot (id -1).
+    /// </summary>
+    public void AddGemstone(Gemstone gemstone, int index)
+    {
+        if (equipmentInfo.gemstoneInfoList == null)
+        {
+            equipmentInfo.gemstoneInfoList = new List<GemstoneInfo>();
+        }
+        while (equipmentInfo.gemstoneInfoList.Count <= index)
+        {
+            equipmentInfo.gemstoneInfoList.Add(new GemstoneInfo());
+        }
+        equipmentInfo.gemstoneInfoList[index] = gemstone.GetGemstoneInfo() ?? new GemstoneInfo();
+    }
 }

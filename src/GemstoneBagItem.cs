@@ -22,6 +22,37 @@ public class GemstoneBagItem : MonoBehaviour
     public Gemstone Gemstone;
 
     private Action<Gemstone> ClickAction;
+    private MosaicEquipmentPanel MosaicEquipmentPanel;
+
+    /// <summary>
+    /// Shows a bag gem of MosaicEquipmentPanel. Clicking selects this item, then calls
+    /// clickAction with the gem.
+    /// </summary>
+    public void SetData(Gemstone gemstone, Action<Gemstone> clickAction, MosaicEquipmentPanel mosaicEquipmentPanel)
+    {
+        Gemstone = gemstone;
+        ClickAction = clickAction;
+        MosaicEquipmentPanel = mosaicEquipmentPanel;
+        if (gemstone != null && gemstone.GetGemstoneInfo() != null && gemstone.GetId() != -1)
+        {
+            GemstoneIcon.texture = gemstone.GetTexture();
+            SetColor(gemstone.GetGemstoneLevelEnum());
+        }
+        else
+        {
+            GemstoneIcon.texture = DefaultTexture;
+        }
+        SelectImage.gameObject.SetActive(mosaicEquipmentPanel.SelectGemstoneBagItem == this);
+        GemstonBtn.onClick.RemoveAllListeners();
+        GemstonBtn.onClick.AddListener(OnGemstonClick);
+    }
+
+    private void OnGemstonClick()
+    {
+        MosaicEquipmentPanel.SelectGemstoneBagItem = this;
+        SelectImage.gameObject.SetActive(true);
+        ClickAction?.Invoke(Gemstone);
+    }
 
     /// <summary>
     /// Unlisted grades keep the button's previous tint and background.

@@ -86,6 +86,11 @@ public class GemstoneItem : MonoBehaviour
     /// </summary>
     private SelectGemstonePanel SelectGemstonePanel;
 
+    // Used by the old MosaicEquipmentPanel: selection mark, slot index and owning panel.
+    public Image SelectImage;
+    public int Index { get; private set; }
+    private MosaicEquipmentPanel MosaicEquipmentPanel;
+
     /// <summary>
     /// 设置宝石数据
     /// </summary>
@@ -127,6 +132,41 @@ public class GemstoneItem : MonoBehaviour
         SelectGemstonBtn.onClick.AddListener(SelectClickCallback);
         SelectGemstonBtn.gameObject.SetActive(true);
 
+    }
+
+    /// <summary>
+    /// Shows the gem in slot index of MosaicEquipmentPanel; a null or empty gem shows an empty
+    /// slot. Clicking selects the slot, then calls selectClickAction.
+    /// </summary>
+    public void SetData(Gemstone gemstone, Action<Gemstone> selectClickAction, int index, MosaicEquipmentPanel mosaicEquipmentPanel)
+    {
+        this.Gemstone = gemstone;
+        this.Index = index;
+        this.MosaicEquipmentPanel = mosaicEquipmentPanel;
+        if (gemstone != null && gemstone.GetGemstoneInfo() != null && gemstone.GetId() != -1)
+        {
+            GemstoneName.text = gemstone.GetName();
+            GemstoneIcon.texture = gemstone.GetTexture();
+            SetGemstonColor(gemstone.GetGemstoneLevelEnum());
+        }
+        else
+        {
+            GemstoneIcon.texture = DefaultTexture;
+            GemstoneName.text = "";
+            BG.sprite = whiteTex;
+        }
+        SelectClickAction = selectClickAction;
+        SelectImage.gameObject.SetActive(mosaicEquipmentPanel.SelectGemstoneItem == this);
+        SelectGemstonBtn.onClick.RemoveAllListeners();
+        SelectGemstonBtn.onClick.AddListener(MosaicSelectClickCallback);
+        SelectGemstonBtn.gameObject.SetActive(true);
+    }
+
+    private void MosaicSelectClickCallback()
+    {
+        MosaicEquipmentPanel.SelectGemstoneItem = this;
+        SelectImage.gameObject.SetActive(true);
+        SelectClickCallback();
     }
 
     /// <summary>

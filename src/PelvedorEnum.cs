@@ -72,7 +72,10 @@ public enum PlacementSkillEnum
     DecreaseAttackPower,
     DecreaseGetDemage,
     IncreaseGetDemage,
-    Ruin
+    Ruin,
+    // Cut-offs the skill panels compare against: last passive stat skill, first active skill.
+    Debuff_AccurateControl = CriticalHoldout,
+    Debuff_Slow5AndFreeze = FireBall
 }
 
 /// <summary>
@@ -142,7 +145,9 @@ public enum SkillType
     None = 0,
     Attack = 1,
     Defense = 2,
-    Buff = 3
+    Buff = 3,
+    // Skill id of the basic attack, as buffs No70/No71 test it.
+    Active_Id3 = 24
 }
 
 

@@ -8,6 +8,10 @@ using UnityEngine;
 public class SkillManager : SingletonMono<SkillManager>
 {
     public System.Action OnClearSkillEffect;
+    // Old combo skill bar events (SkillComboItem): skill id and count, combo progress, combo reset.
+    public System.Action<int, int> OnSkillCanCast;
+    public System.Action<KeyValuePair<int, int>> OnComboSuccess;
+    public System.Action OnComboClear;
     Dictionary<int, ISkill> skillDic = new Dictionary<int, ISkill>();
     Dictionary<PlacementSkillEnum, UltimatePanelPlacementSkill> ultimatePlacementSkill = new Dictionary<PlacementSkillEnum, UltimatePanelPlacementSkill>();
     List<UltimatePanelPlacementSkill> CDingSkill = new List<UltimatePanelPlacementSkill>();

@@ -25,4 +25,5 @@ public enum UIShowMode
     Standard,
     SingleTask,
     PopUp,
+    Stack,
 }

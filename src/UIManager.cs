@@ -46,7 +46,7 @@ public class UIManager : SingletonMono<UIManager>
     /// </summary>
     /// <param name="UIPanelName"></param>
     /// <param name="data"></param>
-    public void ShowPanel(UIWindowType UIPanelName, object data, UIShowMode showMode = UIShowMode.SingleTask)
+    public void ShowPanel(UIWindowType UIPanelName, object data = null, UIShowMode showMode = UIShowMode.SingleTask)
     {
         // Stack pushes on top, PopUp reuses the panel already on top without pushing it again, and
         // the default mode pops back down to the panel if it is already stacked, otherwise pushes

@@ -1,0 +1,78 @@
+// The host's input and output: clicks, typing and the printed screen.
+using System;
+using System.Linq;
+using System.Text;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Commands
+{
+    /// <summary>Finds an active object by a path of names from a root object.</summary>
+    public static GameObject Find(string path)
+    {
+        GameObject go = GameObject.Find(path.Contains("/") ? path : path + "/");
+        if (go == null && !path.Contains("/")) go = GameObject.Find(path);
+        return go != null && go.activeInHierarchy ? go : null;
+    }
+
+    public static bool Click(string path)
+    {
+        GameObject go = Find(path);
+        if (go == null) { Console.WriteLine("not found: " + path); return false; }
+        var data = new PointerEventData(EventSystem.current) { pointerPress = go, pointerEnter = go, selectedObject = go };
+        var handlers = go.GetComponents<IPointerClickHandler>();
+        foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+        foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+        foreach (var h in handlers) h.OnPointerClick(data);
+        if (handlers.Length == 0 && go.GetComponents<IPointerDownHandler>().Length == 0) Console.WriteLine("nothing to click at " + path);
+        return true;
+    }
+
+    public static bool Type(string path, string text)
+    {
+        GameObject go = Find(path);
+        InputField input = go != null ? go.GetComponent<InputField>() : null;
+        if (input == null) { Console.WriteLine("no input field at " + path); return false; }
+        input.text = text;
+        input.EndEdit();
+        return true;
+    }
+
+    /// <summary>Prints every active object that shows something: its path and what it shows.</summary>
+    public static void Screen()
+    {
+        var sb = new StringBuilder();
+        foreach (GameObject root in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects())
+            Print(root, root.name, sb);
+        Console.Write(sb.ToString());
+    }
+
+    static void Print(GameObject go, string path, StringBuilder sb)
+    {
+        if (!go.activeInHierarchy) return;
+        string shown = Shows(go);
+        if (shown != null) sb.Append(path).Append(shown).Append('\n');
+        foreach (Transform child in go.transform) Print(child.gameObject, path + "/" + child.name, sb);
+    }
+
+    static string Shows(GameObject go)
+    {
+        var parts = new StringBuilder();
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            if (c is Behaviour b && !b.enabled) continue;
+            switch (c)
+            {
+                case Text t when t.text.Length > 0: parts.Append(" \"").Append(t.text.Replace("\n", "\\n")).Append('"'); break;
+                case TextMeshProUGUI t when !string.IsNullOrEmpty(t.text): parts.Append(" \"").Append(t.text.Replace("\n", "\\n")).Append('"'); break;
+                case InputField f: parts.Append(" [input \"").Append(f.text).Append("\"]"); break;
+                case Slider s: parts.Append(" [slider ").Append(s.value.ToString("0.##")).Append(']'); break;
+                case Toggle t: parts.Append(t.isOn ? " [toggle on]" : " [toggle off]"); break;
+                case Button btn: parts.Append(btn.interactable ? " [button]" : " [button disabled]"); break;
+            }
+        }
+        return parts.Length > 0 ? parts.ToString() : null;
+    }
+}

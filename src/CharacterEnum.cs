@@ -1,0 +1,9 @@
+/// <summary>
+/// Character state machine states.
+/// </summary>
+public enum CharacterEnum
+{
+    Run,
+    Attack,
+    Death,
+}

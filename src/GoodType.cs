@@ -1,0 +1,8 @@
+/// <summary>
+/// Kind of a bag item.
+/// </summary>
+public enum GoodType
+{
+    Equipment,
+    Gemstone,
+}

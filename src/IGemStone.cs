@@ -1,0 +1,6 @@
+/// <summary>
+/// A gem item.
+/// </summary>
+public interface IGemStone
+{
+}

@@ -1,0 +1,7 @@
+// Stand-in for FingerGestures' FingerHoverPhase.
+public enum FingerHoverPhase
+{
+    None,
+    Enter,
+    Exit,
+}
