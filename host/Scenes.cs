@@ -1,5 +1,7 @@
 // The two scenes as the host builds them: the objects that hold the game's components. Fields
-// left empty get the stand-in's blank wiring; ScriptableObject configs load from Resources/Configs.
+// left empty get the stand-in's blank wiring; ScriptableObject configs load from
+// Resources/Configs/<type name>; objects that carry data (unit lists, toasts) load as prefabs.
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -7,22 +9,80 @@ public static class Scenes
 {
     public static void BuildEntry()
     {
-        var entry = new GameObject("Entry").AddComponent<Entry>();
+        Services();
+        var entry = Add<Entry>("Entry");
         entry.progressText.gameObject.SetActive(false);
         entry.progressSlider.gameObject.SetActive(false);
-        Add<DialogManager>("DialogCanvas");
     }
 
     public static void BuildPlaceMent()
     {
-        Add<DialogManager>("DialogCanvas");
+        Services();
+        var managers = new GameObject("Managers").transform;
+        Add<EquipmentManager>("EquipmentManager", managers);
+        Add<GemstoneManager>("GemstoneManager", managers);
+        Add<EquipmentColumnManager>("EquipmentColumnManager", managers);
+        Add<ExperienceManager>("ExperienceManager", managers);
+        Add<RewardManager>("RewardManager", managers);
+        Add<GameCopyManager>("GameCopyManager", managers);
+        Add<SkillManager>("SkillManager", managers);
+        Add<PanelPlacementSkillManager>("PanelPlacementSkillManager", managers);
+        Add<InputKeyManager>("InputKeyManager", managers);
+        Add<HttpManager>("HttpManager", managers);
+        Add<AdvertisementManager>("AdvertisementManager", managers);
+        Add<TapLoginManager>("TapLoginManager", managers);
+        Add<CdkManager>("CdkManager", managers);
+        Prefab("Prefabs/UnitManager", managers);
+
+        var battle = new GameObject("Battle").transform;
+        var players = Add<PlayerSpawner>("PlayerSpawner", battle);
+        players.playerSpawnPositionList = Positions(players.playerSpawnContainer, 5);
+        var enemies = Add<EnemySpawner>("EnemySpawner", battle);
+        enemies.enemySpawnPosition = Positions(enemies.enemySpawnContainer, 10).ToArray();
         Add<GameControl>("GameControl");
+
+        var canvas = new GameObject("Canvas").transform;
+        Add<BattleUI>("BattleUI", canvas);
+        Add<TopMenuUI>("TopMenuUI", canvas);
+        Add<BottomMenuUI>("BottomMenuUI", canvas);
+        Add<DpsPanel>("DpsPanel", canvas);
+        Add<UIManager>("UIManager", canvas);
     }
 
-    static T Add<T>(string name) where T : Component
+    /// <summary>What both scenes hold: the clock, the toasts and the dialog canvas.</summary>
+    static void Services()
+    {
+        Add<TimerManager>("TimerManager");
+        Add<DialogManager>("DialogCanvas");
+        Prefab("Prefabs/ToastManager", null);
+    }
+
+    static List<Transform> Positions(Transform container, int count)
+    {
+        var list = new List<Transform>();
+        for (int i = 0; i < count; i++)
+        {
+            var pos = new GameObject("Position" + i).transform;
+            pos.SetParent(container, false);
+            pos.localPosition = new Vector3(i, 0, 0);
+            list.Add(pos);
+        }
+        return list;
+    }
+
+    static GameObject Prefab(string path, Transform parent)
+    {
+        var prefab = Resources.Load<GameObject>(path);
+        var go = Object.Instantiate(prefab, parent);
+        go.name = prefab.name;
+        return go;
+    }
+
+    static T Add<T>(string name, Transform parent = null) where T : Component
     {
         var go = new GameObject(name);
         go.SetActive(false);
+        go.transform.SetParent(parent, false);
         T component = go.AddComponent<T>();
         LoadConfigs(component);
         go.SetActive(true);

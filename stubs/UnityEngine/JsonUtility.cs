@@ -46,8 +46,21 @@ namespace UnityEngine
             JsonConvert.PopulateObject(json, objectToOverwrite, Settings);
         }
 
+        /// <summary>A prefab field's value: object references (alone or in a list) resolve by path.</summary>
         internal static object Convert(JToken token, Type type)
         {
+            if (typeof(Object).IsAssignableFrom(type) && token.Type == JTokenType.String)
+                return ObjectReferenceConverter.Resolve((string)token, type);
+            Type element = SerializedFields.ElementType(type);
+            if (element != null && typeof(Object).IsAssignableFrom(element) && token is JArray array)
+            {
+                Array items = Array.CreateInstance(element, array.Count);
+                for (int i = 0; i < array.Count; i++) items.SetValue(Convert(array[i], element), i);
+                if (type.IsArray) return items;
+                var list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (object item in items) list.Add(item);
+                return list;
+            }
             return token.ToObject(type, JsonSerializer.Create(Settings));
         }
     }
