@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -44,7 +45,9 @@ public static class Scenes
         var canvas = new GameObject("Canvas").transform;
         Add<BattleUI>("BattleUI", canvas);
         Add<TopMenuUI>("TopMenuUI", canvas);
-        Add<BottomMenuUI>("BottomMenuUI", canvas);
+        var tabs = Add<BottomMenuUI>("BottomMenuUI", canvas);
+        var group = tabs.gameObject.AddComponent<ToggleGroup>();
+        foreach (Toggle tab in tabs.GetComponentsInChildren<Toggle>()) tab.group = group;
         Add<DpsPanel>("DpsPanel", canvas);
         Add<UIManager>("UIManager", canvas);
     }

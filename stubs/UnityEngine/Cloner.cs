@@ -80,7 +80,7 @@ namespace UnityEngine
                 return copy;
             }
             if (depth > 7) return value;
-            object plain = Activator.CreateInstance(value.GetType(), true);
+            object plain = SerializedFields.Create(value.GetType());
             foreach (FieldInfo f in SerializedFields.Of(value.GetType()))
                 f.SetValue(plain, CopyValue(f.GetValue(value), f.FieldType, map, depth + 1));
             return plain;

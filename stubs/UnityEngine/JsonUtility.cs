@@ -35,7 +35,7 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(json)) return null;
             if (typeof(ScriptableObject).IsAssignableFrom(type) || typeof(Component).IsAssignableFrom(type))
                 throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + "'.");
-            object o = Activator.CreateInstance(type, true);
+            object o = SerializedFields.Create(type);
             JsonConvert.PopulateObject(json, o, Settings);
             return o;
         }
@@ -88,7 +88,7 @@ namespace UnityEngine
             JsonObjectContract c = base.CreateObjectContract(objectType);
             c.MemberSerialization = MemberSerialization.Fields;
             if (c.DefaultCreator == null && !objectType.IsAbstract)
-                c.DefaultCreator = () => Activator.CreateInstance(objectType, true);
+                c.DefaultCreator = () => SerializedFields.Create(objectType);
             return c;
         }
     }

@@ -53,14 +53,21 @@ namespace UnityEngine
             return t.IsSerializable || t.GetCustomAttribute<SerializableAttribute>() != null;
         }
 
+        /// <summary>A new instance as Unity's deserializer makes it: through the parameterless constructor, or none where there is none.</summary>
+        internal static object Create(Type t)
+        {
+            if (t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(t, true);
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
+
         /// <summary>A new value for a serializable plain type, with its lists empty and strings "" as Unity's deserializer gives them.</summary>
         internal static object NewPlain(Type t, int depth)
         {
             if (ElementType(t) != null) return t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t);
             if (t == typeof(string)) return "";
             if (t.IsValueType || typeof(Object).IsAssignableFrom(t) || depth > 7) return null;
-            if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
-            object o = Activator.CreateInstance(t, true);
+            object o = Create(t);
             FillPlain(o, depth + 1);
             return o;
         }
