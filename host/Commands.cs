@@ -9,12 +9,28 @@ using UnityEngine.UI;
 
 public static class Commands
 {
-    /// <summary>Finds an active object by a path of names from a root object.</summary>
+    /// <summary>
+    /// Finds an active object by a path of names from a root object; where several match (stacked
+    /// dialogs), the last one, drawn on top.
+    /// </summary>
     public static GameObject Find(string path)
     {
-        GameObject go = GameObject.Find(path.Contains("/") ? path : path + "/");
-        if (go == null && !path.Contains("/")) go = GameObject.Find(path);
-        return go != null && go.activeInHierarchy ? go : null;
+        var matches = UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().Select(r => r.transform);
+        string[] names = path.Split('/');
+        for (int i = 0; i < names.Length; i++)
+        {
+            string name = names[i];
+            matches = (i == 0 ? matches : matches.SelectMany(t => t.Cast<Transform>()))
+                .Where(t => t.name == name && t.gameObject.activeInHierarchy).ToList();
+        }
+        return matches.LastOrDefault()?.gameObject;
+    }
+
+    /// <summary>Runs an input handler as the event system does: an exception is logged, the game goes on.</summary>
+    static void Deliver(System.Action handler)
+    {
+        try { handler(); }
+        catch (Exception ex) { Debug.LogException(ex); }
     }
 
     public static bool Click(string path)
@@ -23,9 +39,9 @@ public static class Commands
         if (go == null) { Console.WriteLine("not found: " + path); return false; }
         var data = new PointerEventData(EventSystem.current) { pointerPress = go, pointerEnter = go, selectedObject = go };
         var handlers = go.GetComponents<IPointerClickHandler>();
-        foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
-        foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-        foreach (var h in handlers) h.OnPointerClick(data);
+        foreach (var h in go.GetComponents<IPointerDownHandler>()) Deliver(() => h.OnPointerDown(data));
+        foreach (var h in go.GetComponents<IPointerUpHandler>()) Deliver(() => h.OnPointerUp(data));
+        foreach (var h in handlers) Deliver(() => h.OnPointerClick(data));
         if (handlers.Length == 0 && go.GetComponents<IPointerDownHandler>().Length == 0) Console.WriteLine("nothing to click at " + path);
         return true;
     }
@@ -35,8 +51,7 @@ public static class Commands
         GameObject go = Find(path);
         InputField input = go != null ? go.GetComponent<InputField>() : null;
         if (input == null) { Console.WriteLine("no input field at " + path); return false; }
-        input.text = text;
-        input.EndEdit();
+        Deliver(() => { input.text = text; input.EndEdit(); });
         return true;
     }
 

@@ -27,7 +27,7 @@ public static class Scenes
         Add<RewardManager>("RewardManager", managers);
         Add<GameCopyManager>("GameCopyManager", managers);
         Add<SkillManager>("SkillManager", managers);
-        Add<PanelPlacementSkillManager>("PanelPlacementSkillManager", managers);
+        Prefab("Prefabs/PanelPlacementSkillManager", managers);
         Add<InputKeyManager>("InputKeyManager", managers);
         Add<HttpManager>("HttpManager", managers);
         Add<AdvertisementManager>("AdvertisementManager", managers);
@@ -48,7 +48,7 @@ public static class Scenes
         var tabs = Add<BottomMenuUI>("BottomMenuUI", canvas);
         var group = tabs.gameObject.AddComponent<ToggleGroup>();
         foreach (Toggle tab in tabs.GetComponentsInChildren<Toggle>()) tab.group = group;
-        Add<DpsPanel>("DpsPanel", canvas);
+        Prefab("Prefabs/DpsPanel", canvas);
         Add<UIManager>("UIManager", canvas);
     }
 

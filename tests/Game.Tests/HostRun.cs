@@ -10,7 +10,9 @@ public sealed class GameServerProcess : IDisposable
     readonly Process process;
     public string Url { get; }
 
-    public GameServerProcess(long timeOffsetSeconds = 0)
+    public GameServerProcess() : this(0) { }
+
+    internal GameServerProcess(long timeOffsetSeconds)
     {
         var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GameServer.dll") + "\" 0")
         {
@@ -40,6 +42,15 @@ public static class HostRun
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         return dir;
+    }
+
+    /// <summary>What each `screen` command printed, in order.</summary>
+    public static string[] Screens(string output)
+    {
+        var screens = new System.Collections.Generic.List<string>();
+        foreach (string part in ("\n" + output).Split("\n> "))
+            if (part.StartsWith("screen")) screens.Add(part.Substring(6));
+        return screens.ToArray();
     }
 
     /// <summary>Runs the host on the given commands (one a line) and returns its output.</summary>
