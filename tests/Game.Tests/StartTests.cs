@@ -1,15 +1,8 @@
 using Xunit;
 
-public class StartTests : IClassFixture<GameServerProcess>
+public class StartTests : GameTest
 {
-    const string Start = "click Entry/startGameBtn\nwait 1\n";
-    const string Window = "Canvas/UIManager/UICanvas/";
-    const string Dialog = "DialogCanvas/UICanvas/dialogBGPrefab(Clone)/";
-    readonly GameServerProcess server;
-
-    public StartTests(GameServerProcess server) { this.server = server; }
-
-    string[] Run(string commands) => HostRun.Screens(HostRun.Run(commands, HostRun.NewDataDir(), server.Url));
+    public StartTests(GameServerProcess server) : base(server) { }
 
     [Fact]
     public void StartButtonLoadsTheBattleSceneWithWorldWaveAndCurrencies()
