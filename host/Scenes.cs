@@ -37,13 +37,13 @@ public static class Scenes
 
         var battle = new GameObject("Battle").transform;
         var players = Add<PlayerSpawner>("PlayerSpawner", battle);
-        players.playerSpawnPositionList = Positions(players.playerSpawnContainer, 5);
+        players.playerSpawnPositionList = Positions(players.playerSpawnContainer, 5, -1f);
         var enemies = Add<EnemySpawner>("EnemySpawner", battle);
-        enemies.enemySpawnPosition = Positions(enemies.enemySpawnContainer, 10).ToArray();
+        enemies.enemySpawnPosition = Positions(enemies.enemySpawnContainer, 10, 1f).ToArray();
         Add<GameControl>("GameControl");
 
         var canvas = new GameObject("Canvas").transform;
-        Add<BattleUI>("BattleUI", canvas);
+        Prefab("Prefabs/BattleUI", canvas);
         Add<TopMenuUI>("TopMenuUI", canvas);
         var tabs = Add<BottomMenuUI>("BottomMenuUI", canvas);
         var group = tabs.gameObject.AddComponent<ToggleGroup>();
@@ -60,14 +60,16 @@ public static class Scenes
         Prefab("Prefabs/ToastManager", null);
     }
 
-    static List<Transform> Positions(Transform container, int count)
+    /// <summary>Spawn points in a row from the middle of the field outwards; enemies (side 1) face the heroes.</summary>
+    static List<Transform> Positions(Transform container, int count, float side)
     {
         var list = new List<Transform>();
         for (int i = 0; i < count; i++)
         {
             var pos = new GameObject("Position" + i).transform;
             pos.SetParent(container, false);
-            pos.localPosition = new Vector3(i, 0, 0);
+            pos.localPosition = new Vector3(side * (2 + i), 0, 0);
+            if (side > 0) pos.localRotation = Quaternion.Euler(0, 180, 0);
             list.Add(pos);
         }
         return list;

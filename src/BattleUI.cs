@@ -92,13 +92,17 @@ public class BattleUI : SingletonMono<BattleUI>
 
     void SetloopListView()
     {
+        loopListView.InitListView(0, OnGetItemByIndex);
+        CloseBuffPanelBtn.onClick.AddListener(DisableBufflistPanel);
     }
 
     public void EnableBuffListPanel()
     {
+        BuffPanel.SetActive(true);
     }
     public void DisableBufflistPanel()
     {
+        BuffPanel.SetActive(false);
     }
     public void RefreshBuffListView(List<IBuff> buffs)
     {

@@ -675,5 +675,7 @@ public abstract class ControlBase : MonoBehaviour, IPointerClickHandler, IPanelD
 
     public void OnPointerClick(PointerEventData eventData)
     {
+        SingletonMono<BattleUI>.Instance.RefreshBuffListView(GetBuffList());
+        SingletonMono<BattleUI>.Instance.EnableBuffListPanel();
     }
 }

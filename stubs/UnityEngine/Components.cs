@@ -57,20 +57,6 @@ namespace UnityEngine
         public bool IsName(string name) { return name == fullName || "Base Layer." + name == fullName; }
     }
 
-    public class Collider : Component { public bool enabled { get; set; } = true; public bool isTrigger { get; set; } }
-    public class BoxCollider : Collider
-    {
-        public Vector3 size { get; set; } = Vector3.one;
-        public Vector3 center { get; set; }
-    }
-
-    /// <summary>No physics: a body only carries its velocity; the trigger checks of the game are not simulated here.</summary>
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity { get; set; }
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-    }
     public class Collider2D : Behaviour { public bool isTrigger { get; set; } }
     public class BoxCollider2D : Collider2D { }
 

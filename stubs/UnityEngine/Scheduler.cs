@@ -76,6 +76,7 @@ namespace UnityEngine
             asyncOperations.RemoveAll(op => op.isDone);
 
             RunStarts();
+            PhysicsStep.Run();
             foreach (MonoBehaviour mb in live.ToArray())
                 if (!mb.destroyed && Of(mb).started && mb.isActiveAndEnabled) Call(mb, "Update");
             RunStarts();
