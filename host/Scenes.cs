@@ -31,7 +31,6 @@ public static class Scenes
         Add<InputKeyManager>("InputKeyManager", managers);
         Add<HttpManager>("HttpManager", managers);
         Add<AdvertisementManager>("AdvertisementManager", managers);
-        Add<TapLoginManager>("TapLoginManager", managers);
         Add<CdkManager>("CdkManager", managers);
         Prefab("Prefabs/UnitManager", managers);
 
@@ -56,6 +55,7 @@ public static class Scenes
     static void Services()
     {
         Add<TimerManager>("TimerManager");
+        Add<TapLoginManager>("TapLoginManager");
         Add<DialogManager>("DialogCanvas");
         Prefab("Prefabs/ToastManager", null);
     }

@@ -41,6 +41,8 @@ public class AdvertisementManager : MonoBehaviour
         Instance = this;
         ziJieRewardAd = new ZiJieRewardAd();
         ziJieRewardAd.Init();
+        GetAdPlatform();
+        StartCoroutine(GetAdPlatformConfig());
     }
 
     void InitTime()

@@ -64,6 +64,16 @@ public class BattleTests : GameTest
     }
 
     [Fact]
+    public void AtFullEnergyTheHeroCastsItsUltimateAndTheFireballHits()
+    {
+        string data = NewProfile();
+        EditProfile(data, p => p["controlList"][0]["placementSkillInfoList"] = JArray.Parse("[{\"id\":16,\"level\":1,\"castProb\":1}]"));
+        string output = HostRun.Run(Start + "wait 30", data, server.Url);
+        Assert.Contains("火球术prob = 1", output);
+        Assert.Contains("EffectPath:SkillEffect/V2/FireBallHit", output);
+    }
+
+    [Fact]
     public void ClickingAUnitShowsItsBuffsAndCloseHidesThem()
     {
         // The wave's one enemy is either kind; the click on the absent one finds nothing.
