@@ -80,6 +80,11 @@ public class EquipmentInfoPanel : MonoBehaviour
             WearEquipment.onClick.RemoveAllListeners();
             WearEquipment.onClick.AddListener(WearEquipmentClick);
         }
+        if (TakeOffEquipment != null)
+        {
+            TakeOffEquipment.onClick.RemoveAllListeners();
+            TakeOffEquipment.onClick.AddListener(TakeOffEquipmentClick);
+        }
         if (RefineEquipmentColumnBtn != null)
         {
             RefineEquipmentColumnBtn.onClick.RemoveAllListeners();
