@@ -134,12 +134,21 @@ public class CoinGameCopy : IGameCopy
 
     public void MakeStageEndDecision()
     {
-
+        // Switched here, after StageOver asks for the decision, so Normal's NextStage does not run.
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
+        var levelCheckPoint = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        var waveCheckPoint = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(levelCheckPoint, waveCheckPoint);
     }
 
     public void MakeStageFailDecision()
     {
-
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
+        var levelCheckPoint = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        var waveCheckPoint = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(levelCheckPoint, waveCheckPoint);
     }
 
     public bool OnUserChangeGameCopy()
@@ -154,11 +163,6 @@ public class CoinGameCopy : IGameCopy
     public void StageEnd()
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog, SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
-        var levelCheckPoint = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        var waveCheckPoint = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(levelCheckPoint, waveCheckPoint);
     }
 
     /// <summary>
@@ -168,11 +172,6 @@ public class CoinGameCopy : IGameCopy
     public void StageFail()
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog, SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
-        var levelCheckPoint = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        var waveCheckPoint = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(levelCheckPoint, waveCheckPoint);
     }
 
     public void WaveClear()

@@ -123,12 +123,21 @@ public class DiamondGameCopy : IGameCopy
 
     public void MakeStageEndDecision()
     {
-
+        // Switched here, after StageOver asks for the decision, so Normal's NextStage does not run.
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
+        var levelCheckPoint = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        var waveCheckPoint = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(levelCheckPoint, waveCheckPoint);
     }
 
     public void MakeStageFailDecision()
     {
-
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
+        var levelCheckPoint = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        var waveCheckPoint = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(levelCheckPoint, waveCheckPoint);
     }
 
     public bool OnUserChangeGameCopy()
@@ -143,11 +152,6 @@ public class DiamondGameCopy : IGameCopy
     public void StageEnd()
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog, SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
-        var levelCheckPoint = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        var waveCheckPoint = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(levelCheckPoint, waveCheckPoint);
     }
 
     /// <summary>
@@ -156,11 +160,6 @@ public class DiamondGameCopy : IGameCopy
     public void StageFail()
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog, SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
-        var levelCheckPoint = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        var waveCheckPoint = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(levelCheckPoint, waveCheckPoint);
     }
 
     public void WaveClear()

@@ -148,12 +148,21 @@ public class ExperienceGameCopy : IGameCopy
 
     public void MakeStageEndDecision()
     {
-        //do nothing
+        // Switched here, after StageOver asks for the decision, so Normal's NextStage does not run.
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
+        var level = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        var wave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(level, wave);
     }
 
     public void MakeStageFailDecision()
     {
-        //do nothing
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
+        var level = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        var wave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(level, wave);
     }
 
     public bool OnUserChangeGameCopy()
@@ -170,11 +179,6 @@ public class ExperienceGameCopy : IGameCopy
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog,
             SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
-        var level = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        var wave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(level, wave);
     }
 
     /// <summary>
@@ -184,11 +188,6 @@ public class ExperienceGameCopy : IGameCopy
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog,
             SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
-        var level = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        var wave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(level, wave);
     }
 
     public void WaveClear()

@@ -120,8 +120,8 @@ public class GemstoneFrameItem : MonoBehaviour
         LockText.gameObject.SetActive(IsLook);
         ImageIcon.gameObject.SetActive(!IsLook);
 
-        // Listeners are only cleared in OnDisable, so calling SetData twice while active adds the
-        // callback twice.
+        // SetData runs again on each refresh while active, so the old callback is removed first.
+        ClickBtn.onClick.RemoveListener(ClickBtnCallback);
         ClickBtn.onClick.AddListener(ClickBtnCallback);
     }
     /// <summary>

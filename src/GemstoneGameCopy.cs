@@ -146,12 +146,21 @@ public class GemstoneGameCopy : IGameCopy
 
     public void MakeStageEndDecision()
     {
-        //do nothing
+        // Switched here, after StageOver asks for the decision, so Normal's NextStage does not run.
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
+        var level = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        var wave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(level, wave);
     }
 
     public void MakeStageFailDecision()
     {
-        //do nothing
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
+        var level = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        var wave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(level, wave);
     }
 
     public bool OnUserChangeGameCopy()
@@ -168,11 +177,6 @@ public class GemstoneGameCopy : IGameCopy
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog,
             SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
-        var level = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        var wave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(level, wave);
     }
 
     /// <summary>
@@ -182,11 +186,6 @@ public class GemstoneGameCopy : IGameCopy
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog,
             SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();
-        var level = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        var wave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(level, wave);
     }
 
     public void WaveClear()

@@ -133,10 +133,21 @@ public class SkeletonKingGameCopy : IGameCopy
 
     public void MakeStageEndDecision()
     {
+        // Switched here, after StageOver asks for the decision, so Normal's NextStage does not run.
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);//切换关卡
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();//事件回调
+        int currentStage = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        int currentWave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(currentStage, currentWave);//切换地图
     }
 
     public void MakeStageFailDecision()
     {
+        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);//切换关卡
+        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();//事件回调
+        int currentStage = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
+        int currentWave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
+        SingletonMono<GameControl>.Instance.ChangeStage(currentStage, currentWave);//切换地图
     }
 
     public bool OnUserChangeGameCopy()
@@ -145,27 +156,17 @@ public class SkeletonKingGameCopy : IGameCopy
     }
 
     /// <summary>
-    /// StageEnd and StageFail do the same thing: show the run's rewards, switch back to the normal
-    /// copy, notify listeners, then reload the saved checkpoint.
+    /// StageEnd and StageFail do the same thing: show the run's rewards; the decisions then switch
+    /// back to the normal copy, notify listeners and reload the saved checkpoint.
     /// </summary>
     public void StageEnd()
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog, SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);//切换关卡
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();//事件回调
-        int currentStage = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        int currentWave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(currentStage, currentWave);//切换地图
     }
 
     public void StageFail()
     {
         SingletonMono<DialogManager>.Instance.ShowDialog(DialogType.ShowGameCopyRewardDialog, SingletonMono<GameCopyManager>.Instance.GetTotalGameCopyReward());
-        SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);//切换关卡
-        SingletonMono<GameCopyManager>.Instance.OnSpecialGameCopyEndOrFail?.Invoke();//事件回调
-        int currentStage = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-        int currentWave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-        SingletonMono<GameControl>.Instance.ChangeStage(currentStage, currentWave);//切换地图
     }
 
     public void WaveClear()

@@ -99,7 +99,9 @@ namespace UnityEngine.Networking
         internal bool TryFinish()
         {
             if (isDone) return true;
-            if (pending == null || !pending.IsCompleted) return false;
+            if (pending == null) return false;
+            // A frame lasts its delta time in real time, as in the engine, so a pending call gets that long to end.
+            if (!pending.IsCompleted && !pending.Wait(TimeSpan.FromSeconds(Math.Max(Time.deltaTime, 0f)))) return false;
             Outcome outcome = pending.Result;
             if (disposed && outcome.result != Result.Success && outcome.result != Result.ProtocolError)
                 outcome = Outcome.Failed("Request aborted");
