@@ -46,10 +46,45 @@ public static class Commands
         return true;
     }
 
+    /// <summary>
+    /// Drags FROM onto TO as the event system does: the drag handler at or above FROM gets OnBeginDrag,
+    /// OnDrag over TO and OnEndDrag; pointerEnter is the object hit at TO, an object whose CanvasGroup
+    /// stops blocking raycasts letting the hit through to its parent.
+    /// </summary>
+    public static bool Drag(string from, string to)
+    {
+        GameObject press = Find(from), over = Find(to);
+        if (press == null || over == null) { Console.WriteLine("not found: " + (press == null ? from : to)); return false; }
+        Transform t = press.transform;
+        while (t != null && t.GetComponents<IDragHandler>().Length == 0) t = t.parent;
+        if (t == null) { Console.WriteLine("nothing to drag at " + from); return false; }
+        GameObject drag = t.gameObject;
+        var data = new PointerEventData(EventSystem.current) { pointerPress = press, pointerEnter = press, pointerDrag = drag, dragging = true };
+        foreach (var h in drag.GetComponents<IBeginDragHandler>()) Deliver(() => h.OnBeginDrag(data));
+        for (int i = 0; i < 2; i++)
+        {
+            data.pointerEnter = Hit(over);
+            foreach (var h in drag.GetComponents<IDragHandler>()) Deliver(() => h.OnDrag(data));
+        }
+        data.pointerEnter = Hit(over);
+        data.dragging = false;
+        foreach (var h in drag.GetComponents<IEndDragHandler>()) Deliver(() => h.OnEndDrag(data));
+        return true;
+    }
+
+    static GameObject Hit(GameObject go)
+    {
+        while (go != null && go.GetComponentsInParent<CanvasGroup>().Any(g => !g.blocksRaycasts)) go = go.transform.parent?.gameObject;
+        return go;
+    }
+
     public static bool Type(string path, string text)
     {
         GameObject go = Find(path);
         InputField input = go != null ? go.GetComponent<InputField>() : null;
+        Slider slider = go != null ? go.GetComponent<Slider>() : null;
+        // A slider is dragged to the typed value.
+        if (input == null && slider != null && float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float v)) { Deliver(() => slider.value = v); return true; }
         if (input == null) { Console.WriteLine("no input field at " + path); return false; }
         Deliver(() => { input.text = text; input.EndEdit(); });
         return true;

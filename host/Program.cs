@@ -1,6 +1,6 @@
 // The start: does Unity's part and no more. Registers the two scenes, loads the first, runs
 // frames at a fixed 0.02 s of game time and reads commands from standard input:
-// click PATH | type PATH TEXT | key NAME | wait SECONDS | screen | quit
+// click PATH | type PATH TEXT | drag FROM TO | key NAME | wait SECONDS | screen | quit
 using System;
 using System.Globalization;
 using System.Text;
@@ -42,6 +42,9 @@ public static class Program
                     break;
                 case "click":
                     if (parts.Length > 1 && Commands.Click(line.Substring(6).Trim())) EngineLoop.RunFrame(FrameTime);
+                    break;
+                case "drag":
+                    if (parts.Length > 2 && Commands.Drag(parts[1], parts[2])) EngineLoop.RunFrame(FrameTime);
                     break;
                 case "type":
                     if (parts.Length > 2 && Commands.Type(parts[1], parts[2])) EngineLoop.RunFrame(FrameTime);

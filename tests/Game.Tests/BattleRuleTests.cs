@@ -7,6 +7,7 @@ using Xunit;
 /// The damage and cure rules on units of a real battle, run in this process: the host's battle
 /// scene is built once and its first hero and enemy are used.
 /// </summary>
+[Collection("Engine in the test process")]
 public class BattleRuleTests
 {
     static readonly ControlBase hero, enemy;

@@ -4,6 +4,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
+[Collection("Engine in the test process")]
 public class GemstoneTests : GameTest
 {
     public GemstoneTests(GameServerProcess server) : base(server) { }
