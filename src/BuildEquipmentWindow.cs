@@ -5,7 +5,7 @@ using SuperScrollView;
 using TMPro;
 /// <summary>
 /// Forging screen: a grid of worn equipment followed by bag equipment, with a slot for the selected
-/// item and buttons to open the cleanse and reforge panels.
+/// item and buttons to open the cleanse, reforge, forge and mosaic panels.
 /// </summary>
 public class BuildEquipmentWindow : UIBase
 {
@@ -25,6 +25,8 @@ public class BuildEquipmentWindow : UIBase
     public Button ReBuildBtn;
     public CleanEquipmentPanel CleanEquipmentPanel;
     public ReBuildEquipmentPanel ReBuildEquipmentPanel;
+    public BuildEquipmentPanel BuildEquipmentPanel;
+    public MosaicEquipmentPanel MosaicEquipmentPanel;
     GoodsItem selectItem;
     public Button buildEquipHelperBtn;
     public GameObject helperRedPoint;
@@ -253,6 +255,8 @@ public class BuildEquipmentWindow : UIBase
         SelectEquipmentBtn.onClick.AddListener(PutDownEquipment);
         CleanBtn.onClick.AddListener(ClearEquipmentPanelActivity);
         ReBuildBtn.onClick.AddListener(ReBuildEquipmentPanelActivity);
+        BuildBtn.onClick.AddListener(BuildEquipmentPanelActivity);
+        MosaicBtn.onClick.AddListener(MosaicEquipmentPanelActivity);
         buildEquipHelperBtn.onClick.AddListener(OnBuildEquipHelperButtonClick);
 
         RewardManager.Instance.onGetEquipReward += AddEquipment;
@@ -263,6 +267,8 @@ public class BuildEquipmentWindow : UIBase
         SelectEquipmentBtn.onClick.RemoveListener(PutDownEquipment);
         CleanBtn.onClick.RemoveListener(ClearEquipmentPanelActivity);
         ReBuildBtn.onClick.RemoveListener(ReBuildEquipmentPanelActivity);
+        BuildBtn.onClick.RemoveListener(BuildEquipmentPanelActivity);
+        MosaicBtn.onClick.RemoveListener(MosaicEquipmentPanelActivity);
         buildEquipHelperBtn.onClick.RemoveListener(OnBuildEquipHelperButtonClick);
         RewardManager.Instance.onGetEquipReward -= AddEquipment;
         RewardManager.Instance.onGetGemstoneReward -= AddGemStone;
@@ -328,6 +334,28 @@ public class BuildEquipmentWindow : UIBase
         {
             this.ReBuildEquipmentPanel.gameObject.SetActive(true);
             this.ReBuildEquipmentPanel.SetData(SelectEquipment);
+        }
+    }
+    /// <summary>
+    /// Opens the forge panel only when an equipment is selected.
+    /// </summary>
+    public void BuildEquipmentPanelActivity()
+    {
+        if (SelectEquipment != null)
+        {
+            this.BuildEquipmentPanel.gameObject.SetActive(true);
+            this.BuildEquipmentPanel.SetData(SelectEquipment);
+        }
+    }
+    /// <summary>
+    /// Opens the mosaic panel only when an equipment is selected.
+    /// </summary>
+    public void MosaicEquipmentPanelActivity()
+    {
+        if (SelectEquipment != null)
+        {
+            this.MosaicEquipmentPanel.gameObject.SetActive(true);
+            this.MosaicEquipmentPanel.SetData(SelectEquipment);
         }
     }
     private void OnBuildEquipHelperButtonClick()

@@ -129,9 +129,9 @@ public class Equipment : GoodsInfo, IEquipment
     {
         var cost = new RefineCost();
         // Both costs scale with the next level and the score. For example, level 2 and score 100
-        // give 600 coins and 300 pieces.
+        // give 600 coins and 300 diamonds.
         cost.coinCost = (GetRefineLevel() + 1) * GetBattleScore() * 2;
-        cost.equipPieces = (GetRefineLevel() + 1) * GetBattleScore();
+        cost.diamondCost = (GetRefineLevel() + 1) * GetBattleScore();
         return cost;
     }
 

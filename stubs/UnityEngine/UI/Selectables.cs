@@ -11,7 +11,8 @@ namespace UnityEngine.UI
     {
         [SerializeField] bool m_Interactable = true;
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-        public Graphic targetGraphic { get; set; }
+        [SerializeField] Graphic m_TargetGraphic;
+        public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
         public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
         public virtual bool IsInteractable() { return m_Interactable && isActiveAndEnabled; }
         public virtual void OnPointerDown(PointerEventData eventData) { }
