@@ -1,13 +1,13 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The damage and cure rules on units of a real battle, run in this process: the host's battle
+/// The damage, cure and gem-set rules on units of a real battle, run in this process: the host's battle
 /// scene is built once and its first hero and enemy are used.
 /// </summary>
-[Collection("Engine in the test process")]
 public class BattleRuleTests
 {
     static readonly ControlBase hero, enemy;
@@ -69,5 +69,19 @@ public class BattleRuleTests
         Prepare(hero, 900);
         CureUtil.TakeCure(hero, 50, 0.1f);
         Assert.Equal(1000, hero.hp);
+    }
+
+    [Fact]
+    public void SetBonusNeedsThreeGemsOfOneColourInTheColumn()
+    {
+        var manager = Singleton<GemstoneBuffManager>.Instance;
+        GemstoneInfo red = GemstoneTests.Gem(1, EquipmentLevelEnum.White), redGreen = GemstoneTests.Gem(1, EquipmentLevelEnum.Green), brown = GemstoneTests.Gem(6, EquipmentLevelEnum.White);
+
+        Assert.Equal(13, manager.GetGemstoneBuff(new List<GemstoneInfo> { red, redGreen, red }).GetBuffId());
+        Assert.Equal(18, manager.GetGemstoneBuff(new List<GemstoneInfo> { brown, brown, brown }).GetBuffId());
+        Assert.Null(manager.GetGemstoneBuff(new List<GemstoneInfo> { red, red, brown }));
+        Assert.Null(manager.GetGemstoneBuff(new List<GemstoneInfo> { red, red, new GemstoneInfo() }));
+        Assert.Null(manager.GetGemstoneBuff(new List<GemstoneInfo> { new GemstoneInfo(), red, red }));
+        Assert.Null(manager.GetGemstoneBuff(new List<GemstoneInfo> { red, red }));
     }
 }

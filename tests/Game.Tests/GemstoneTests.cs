@@ -4,7 +4,6 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-[Collection("Engine in the test process")]
 public class GemstoneTests : GameTest
 {
     public GemstoneTests(GameServerProcess server) : base(server) { }
@@ -17,7 +16,7 @@ public class GemstoneTests : GameTest
         + "click " + Package + "GemstoneInfoPanel/GemstoneCompositeBtn\n";
     const string CompBtn = "click " + Dialog + "GemstoneCompositeDialog/LoopListView/GemstoneCompItem_0/SelectGemstonBtn\n";
 
-    static GemstoneInfo Gem(int id, EquipmentLevelEnum level, int count = 0) =>
+    internal static GemstoneInfo Gem(int id, EquipmentLevelEnum level, int count = 0) =>
         new GemstoneInfo { id = id, gemstoneName = id == 1 ? "红宝石" : "棕宝石", level = level, count = count, CompositeLevel = (int)level };
 
     static JToken Json(object o) => JToken.Parse(JsonUtility.ToJson(o));
@@ -136,21 +135,5 @@ public class GemstoneTests : GameTest
         Assert.Equal((int)EquipmentLevelEnum.Red, (int)gem["level"]);
         Assert.Equal(7, (int)gem["CompositeLevel"]);
         Assert.Equal(0, (long)Profile(data)["gemstonePiece"]);
-    }
-
-    [Fact]
-    public void SetBonusNeedsThreeGemsOfOneColourInTheColumn()
-    {
-        Singleton<PlacementBuffManager>.Instance.Init();
-        SingletonMono<GemstoneManager>.Instance.gemstoneConfig = Resources.Load<GemstoneConfig>("Configs/GemstoneConfig");
-        var manager = Singleton<GemstoneBuffManager>.Instance;
-        GemstoneInfo red = Gem(1, EquipmentLevelEnum.White), redGreen = Gem(1, EquipmentLevelEnum.Green), brown = Gem(6, EquipmentLevelEnum.White);
-
-        Assert.Equal(13, manager.GetGemstoneBuff(new List<GemstoneInfo> { red, redGreen, red }).GetBuffId());
-        Assert.Equal(18, manager.GetGemstoneBuff(new List<GemstoneInfo> { brown, brown, brown }).GetBuffId());
-        Assert.Null(manager.GetGemstoneBuff(new List<GemstoneInfo> { red, red, brown }));
-        Assert.Null(manager.GetGemstoneBuff(new List<GemstoneInfo> { red, red, new GemstoneInfo() }));
-        Assert.Null(manager.GetGemstoneBuff(new List<GemstoneInfo> { new GemstoneInfo(), red, red }));
-        Assert.Null(manager.GetGemstoneBuff(new List<GemstoneInfo> { red, red }));
     }
 }
