@@ -100,8 +100,9 @@ namespace UnityEngine.Networking
         {
             if (isDone) return true;
             if (pending == null) return false;
-            // A frame lasts its delta time in real time, as in the engine, so a pending call gets that long to end.
-            if (!pending.IsCompleted && !pending.Wait(TimeSpan.FromSeconds(Math.Max(Time.deltaTime, 0f)))) return false;
+            // Frames here run faster than real time: a pending call (to loopback only) is waited for, up to
+            // 10 s, so its answer lands on the next frame, as a quick answer does in the engine.
+            if (!pending.IsCompleted && !pending.Wait(TimeSpan.FromSeconds(10))) return false;
             Outcome outcome = pending.Result;
             if (disposed && outcome.result != Result.Success && outcome.result != Result.ProtocolError)
                 outcome = Outcome.Failed("Request aborted");
