@@ -37,6 +37,8 @@ public class CleanEquipmentPanel : MonoBehaviour
     public void SetData(Equipment equipment)
     {
         originalEquipment = equipment;
+        afterEquipment = null;
+        equipProperties = new List<EquipProperty>();
         AfterEquipmentPanel.gameObject.SetActive(false);
         EquipmentIcon.texture = originalEquipment.GetTexture();
         RefreshInfo();

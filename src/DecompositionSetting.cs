@@ -78,7 +78,7 @@ public class DecompositionSetting : Singleton<DecompositionSetting>
 
     /// <summary>
     /// Adds up the shard value of every listed item, credits it in one update, and empties the
-    /// caller's list. An empty list credits nothing but still marks the daily mission.
+    /// caller's list. The daily mission counts only when the list held equipment.
     /// </summary>
     public void DecomposeEquipmentPrice(List<EquipmentInfo> equipmentInfos)
     {
@@ -91,9 +91,12 @@ public class DecompositionSetting : Singleton<DecompositionSetting>
             sumPrice += equipment.GetDecomposePrice().equipPieces;
         }
         equipPiece += sumPrice;
+        if (equipmentInfos.Count > 0)
+        {
+            Singleton<DailyMissionManager>.Instance.MarkDailyMission(DailyMissionEnum.DecomposeEquip);
+        }
         equipmentInfos.Clear();
         Singleton<UserManager>.Instance.SetEquipmentPiece(equipPiece);
-        Singleton<DailyMissionManager>.Instance.MarkDailyMission(DailyMissionEnum.DecomposeEquip);
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 /// <summary>
-/// The IGameCopy members the main campaign has no use for: no background, no tickets, no run
-/// totals.
+/// The IGameCopy members the main campaign has no use for: no background, no tickets, and a run
+/// total that stays empty.
 /// </summary>
 public partial class NormalGameCopy
 {
@@ -11,7 +11,7 @@ public partial class NormalGameCopy
 
     public GameCopyTotalReward GetTotalReward()
     {
-        return null;
+        return new GameCopyTotalReward();
     }
 
     public int GetTicketCount()

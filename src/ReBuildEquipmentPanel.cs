@@ -41,6 +41,8 @@ public class ReBuildEquipmentPanel : MonoBehaviour
     public void SetData(Equipment equipment)
     {
         originalEquipment = equipment;
+        afterEquipment = null;
+        equipProperties = new List<EquipProperty>();
         AfterEquipmentPanel.gameObject.SetActive(false);
         //设置装备图标
         EquipmentIcon.texture = originalEquipment.GetTexture();

@@ -118,6 +118,27 @@ public class ForgeTests : GameTest
     }
 
     [Fact]
+    public void CleanAndRebuildOpenedOnAnotherItemShowNoRollAndSaveLeavesItUnchanged()
+    {
+        // Rolls on the first sword are cancelled, then both panels open on a second one and save unrolled.
+        string dir = Sword();
+        var second = new EquipmentInfo { Id = 1, equipName = "木剑", equipmentType = EquipmentType.Sword, maxLevel = 1, Version = 1,
+            propertyList = new List<EquipProperty> { Prop(PanelPropertyEnum.Str, 4, 2, 5) }, gemstoneInfoList = new List<GemstoneInfo>() };
+        EditProfile(dir, p => ((JArray)p["packageEquipmentList"]).Add(JObject.Parse(JsonUtility.ToJson(second))));
+        string clean = W + "CleanEquipmentPanel/", rebuild = W + "ReBuildEquipmentPanel/";
+        string[] s = Run(Open + "click " + W + "CleanBtn\nclick " + clean + "ClearBtn\nclick " + clean + "CancelBtn\n"
+            + "click " + W + "ReBuildBtn\nclick " + rebuild + "ReBuildBtn\nclick " + rebuild + "CancelBtn\n"
+            + "click " + W + "loopListView/GoodsItemList_0/G1/GoodBtn\nwait 0.1\nclick " + W + "CleanBtn\nscreen\nclick " + clean + "SaveBtn\n"
+            + "click " + W + "ReBuildBtn\nscreen\nclick " + rebuild + "SaveBtn\nquit", dir);
+        Assert.DoesNotContain("AfterEquipmentPanel", s[0]);
+        Assert.DoesNotContain("AfterEquipmentPanel", s[1]);
+        var items = (JArray)Profile(dir)["packageEquipmentList"];
+        Assert.Equal(3f, (float)items[0]["propertyList"][0]["propertyValue"]);
+        var kept = (JObject)items[1]["propertyList"][0];
+        Assert.Equal((4f, 4), ((float)kept["propertyValue"], (int)kept["panelPropertyEnum"]));
+    }
+
+    [Fact]
     public void ForgeSpendsCoinAndDiamondAndRaisesTheRefineLevel()
     {
         string dir = Sword();

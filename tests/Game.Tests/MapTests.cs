@@ -134,6 +134,17 @@ public class MapTests : GameTest
     }
 
     [Fact]
+    public void AWorldConfirmedAfterTheRunEndedUnderTheDialogIsStillEntered()
+    {
+        string[] screens = Run(Enter("SkeletonKing") + World(3) + "wait 8\nscreen\n" + $"click {Reward}okBtn\nclick {Dialog}ChangeGameCopyDialog/okBtn\nscreen", Save(attribute: 500));
+        Assert.Contains("ChangeGameCopyDialog/okBtn [button]", screens[0]);
+        Assert.Contains(Reward + "rewardText \"挑战副本共获得如下奖励： \\n宝石:", screens[0]);
+        Assert.Contains(Reward + "rewardText \"未获得任何奖励\"", screens[1]);
+        Assert.DoesNotContain("ChangeGameCopyDialog", screens[1]);
+        Assert.Contains("stageText \"第3世界/第1波\"", screens[1]);
+    }
+
+    [Fact]
     public void ResultDoublesItsCurrenciesThroughTheRewardedAd()
     {
         string dir = Save(attribute: 500);

@@ -162,6 +162,16 @@ public class PackageTests : GameTest
     }
 
     [Fact]
+    public void BattleDropsWithoutAutoDecomposeDoNotCountTheDecomposeMission()
+    {
+        // Every wave rolls a drop; with no rule on, nothing is decomposed.
+        string data = NewProfile();
+        string s = Run(Start + "wait 15\nscreen", data)[0];
+        Assert.DoesNotContain("第1世界/第1波", s);
+        Assert.Equal(0, (int)Prefs(data)["DAILY_MISSION_DECOMPOSE_EQUIP_KEY"]);
+    }
+
+    [Fact]
     public void ArrangeSortsTheBagByQualityAndSavesTheOrder()
     {
         string data = Bag();

@@ -139,7 +139,7 @@ public class RewardTests : GameTest
     public void HeartbeatFaultsGameTimeRunningAheadOfServerTime()
     {
         // The host runs 600 s of game time in far less real time, as a sped-up clock would.
-        string[] screens = Run(Start + "wait 299\nscreen\nwait 302\nscreen");
+        string[] screens = Run(Start + "wait 301\nscreen\nwait 300\nscreen");
         Assert.DoesNotContain("LastTimeErrorDialog", screens[0]);
         Assert.Contains("LastTimeErrorDialog/button [button]", screens[1]);
     }
