@@ -142,9 +142,9 @@ public class BagManager : Singleton<BagManager>
                 //当0时，从UI和manager两个列表移除
                 if (packageGemstoneInfoList[i].count <= 0)
                 {
-                    // The wrapper is looked up by the passed gemstoneInfo object; FirstOrDefault
+                    // The wrapper is looked up by the stored stack's info object; FirstOrDefault
                     // gives null when none wraps it.
-                    packageGemstoneList.Remove(packageGemstoneList.Where(item => item.GetGemstoneInfo() == gemstoneInfo).FirstOrDefault()); 
+                    packageGemstoneList.Remove(packageGemstoneList.Where(item => item.GetGemstoneInfo() == packageGemstoneInfoList[i]).FirstOrDefault()); 
                     packageGemstoneInfoList.Remove(packageGemstoneInfoList[i]);
                 }
             }
