@@ -126,7 +126,7 @@ public class BaseSkill: ISkill
 
     /// <summary>
     /// Call once per frame. The timer counts down by frame time, and once it reaches zero on a
-    /// castable skill the chain is rebuilt from the start.
+    /// castable skill with an empty queue the chain is rebuilt from the start.
     /// </summary>
     public void ProcessLink()
     {
@@ -135,7 +135,7 @@ public class BaseSkill: ISkill
             LinkTimer -= Time.deltaTime;
         }
 
-        if (LinkTimer <= 0 && CanCast())
+        if (LinkTimer <= 0 && CanCast() && LinkQueue.Count == 0)
         {
             LinkTimer = 0;
             ResetLink();
