@@ -27,6 +27,7 @@ public class CharacterSkillItem:MonoBehaviour
             Debug.Log("未设置技能选中事件");
         }
         
+        SkillBtn.onClick.RemoveListener(ItemClick);
         SkillBtn.onClick.AddListener(ItemClick);
         SkillName.text = placementSkillInfo.name;
     }
