@@ -410,30 +410,30 @@ public abstract class ControlBase : MonoBehaviour, IPointerClickHandler, IPanelD
             isCrit = true;
             var demagePow = Mathf.Pow(data.demage, 2);
             // Effective armor is a²/(a + sunder). For example, with armor 10 and sunder 10 this is
-            // 100/20 = 5, and damage 20 becomes 400/(20 + 5) = 16. This divides by zero when armor
-            // plus sunder is 0.
-            var armorPowValue = Mathf.Pow(data.effecter.armor, 2) / (data.effecter.armor + data.caster.sunderArmor);
-            var originArmorDemage = Mathf.Pow(data.demage, 2) / (data.demage + armorPowValue);
+            // 100/20 = 5, and damage 20 becomes 400/(20 + 5) = 16. When armor plus sunder is 0 the
+            // effective armor is taken as 0.
+            var armorPowValue = (data.effecter.armor + data.caster.sunderArmor) != 0 ? Mathf.Pow(data.effecter.armor, 2) / (data.effecter.armor + data.caster.sunderArmor) : 0;
+            var originArmorDemage = (data.demage + armorPowValue) != 0 ? Mathf.Pow(data.demage, 2) / (data.demage + armorPowValue) : 0;
             // The crit bonus is added flat: c²/(c + holdout). For example, c = 30 and holdout 10
             // gives 900/40 = 22.5.
-            var critDemage = (float)Math.Pow(data.caster.criticalAddition, 2) /
-                             (data.caster.criticalAddition + data.effecter.criticalHoldout);
+            var critDemage = (data.caster.criticalAddition + data.effecter.criticalHoldout) != 0 ? (float)Math.Pow(data.caster.criticalAddition, 2) /
+                             (data.caster.criticalAddition + data.effecter.criticalHoldout) : 0;
             data.demage = originArmorDemage + critDemage;
         }
 
         if (data.skillId == 24 && !isCrit) //普攻计算护甲
         {
             var demagePow = Mathf.Pow(data.demage, 2);
-            var armorPowValue = Mathf.Pow(data.effecter.armor, 2) / (data.effecter.armor + data.caster.sunderArmor);
-            var armorDemage = Mathf.Pow(data.demage, 2) / (data.demage + armorPowValue);
+            var armorPowValue = (data.effecter.armor + data.caster.sunderArmor) != 0 ? Mathf.Pow(data.effecter.armor, 2) / (data.effecter.armor + data.caster.sunderArmor) : 0;
+            var armorDemage = (data.demage + armorPowValue) != 0 ? Mathf.Pow(data.demage, 2) / (data.demage + armorPowValue) : 0;
             data.demage = armorDemage;
         }
         else if (data.skillId == 25 && !isCrit) //魔法计算护甲
         {
             var demgePow = Mathf.Pow(data.demage, 2);
-            var magicArmorPowValue = Mathf.Pow(data.effecter.magicArmor, 2) /
-                                     (data.effecter.magicArmor + data.caster.sunderMagicArmor);
-            var armorDemage = Mathf.Pow(data.demage, 2) / (data.demage + magicArmorPowValue);
+            var magicArmorPowValue = (data.effecter.magicArmor + data.caster.sunderMagicArmor) != 0 ? Mathf.Pow(data.effecter.magicArmor, 2) /
+                                     (data.effecter.magicArmor + data.caster.sunderMagicArmor) : 0;
+            var armorDemage = (data.demage + magicArmorPowValue) != 0 ? Mathf.Pow(data.demage, 2) / (data.demage + magicArmorPowValue) : 0;
             data.demage = armorDemage;
         }
         // The caster is credited before the minimum of 1 is applied, so hits of 1 or less and

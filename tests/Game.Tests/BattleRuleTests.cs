@@ -52,6 +52,13 @@ public class BattleRuleTests
         hero.demageReduce = 500;
         DemageUtil.TakeDemage(hero, enemy, 100, 24);
         Assert.Equal(999, hero.hp, 2);
+
+        // No armor and no sunder: the hit lands whole.
+        Prepare(hero, 1000);
+        hero.armor = 0;
+        enemy.sunderArmor = 0;
+        DemageUtil.TakeDemage(hero, enemy, 100, 24);
+        Assert.Equal(900, hero.hp, 2);
     }
 
     [Fact]
