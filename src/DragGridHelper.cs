@@ -95,11 +95,11 @@ public class DragGridHelper : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
                     if (eventData.pointerEnter.transform.childCount == 0)
                     {
                         eventData.selectedObject.transform.SetParent(eventData.pointerEnter.transform);
+                        this.DragGridEndAction?.Invoke();
                     }
                     else
                     {
-                        // When the target slot is occupied the two units swap, and
-                        // DragGridEndAction is raised only in this case.
+                        // When the target slot is occupied the two units swap.
                         Transform child = eventData.pointerEnter.transform.GetChild(0);
                         child.SetParent(eventData.pointerDrag.transform);                        
                         child.localPosition = Vector2.zero;
