@@ -121,11 +121,18 @@ public class GemstoneCompItem : MonoBehaviour
         this.GemstoneCompositeDialog = gemstoneCompositeDialog;
         if (Gemstone != null && Gemstone.GetGemstoneInfo() != null && Gemstone.GetId() != -1)
         {
-            // Tier 13 is the cap; at or above it the row is left unfilled, including the button
-            // wiring further down.
+            // Tier 13 is the cap; at or above it the row's text is cleared and its button is
+            // unwired and hidden.
             if (gemstone.GetGemstoneCompLevel() >= 13)
             {
                 Debug.LogError("已达到宝石合成最高等级");
+                GemstoneName.text = "";
+                GemstoneText.text = "";
+                CurrentGemstoneName.text = "";
+                GemstoneCountText.text = "";
+                GemstoneCompCost.text = "";
+                SelectGemstonBtn.onClick.RemoveAllListeners();
+                SelectGemstonBtn.gameObject.SetActive(false);
                 return;
             }
             //宝石名称

@@ -135,5 +135,15 @@ public class GemstoneTests : GameTest
         Assert.Equal((int)EquipmentLevelEnum.Red, (int)gem["level"]);
         Assert.Equal(7, (int)gem["CompositeLevel"]);
         Assert.Equal(0, (long)Profile(data)["gemstonePiece"]);
+
+        // A merge into tier 13 leaves the row on the capped gem, which merges no further.
+        var capped = Gem(1, EquipmentLevelEnum.Red, 3);
+        capped.CompositeLevel = 13;
+        red.CompositeLevel = 12;
+        data = Setup(null, null, new[] { red, capped }, pieces: 100000);
+        Run(OpenComposite + CompBtn + CompBtn + "quit", data);
+        var bag = (JArray)Profile(data)["packageGemstoneList"];
+        Assert.Single(bag);
+        Assert.Equal(4, (int)bag[0]["count"]);
     }
 }
