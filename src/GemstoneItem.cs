@@ -124,9 +124,8 @@ public class GemstoneItem : MonoBehaviour
         }
 
         SelectClickAction = selectClickAction;
-        // Runs in both branches, so a null gemstone or one with no info throws here even though
-        // the branch above accepts it.
-        CountText.text = gemstone.GetGemstoneInfo().count.ToString();
+        // Runs in both branches; a null gemstone or one with no info shows an empty count.
+        CountText.text = (gemstone != null && gemstone.GetGemstoneInfo() != null) ? gemstone.GetGemstoneInfo().count.ToString() : "";
         // Clearing first keeps reused rows from calling back more than once per click.
         SelectGemstonBtn.onClick.RemoveAllListeners();
         SelectGemstonBtn.onClick.AddListener(SelectClickCallback);
