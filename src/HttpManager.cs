@@ -104,6 +104,12 @@ public class HttpManager : SingletonMono<HttpManager>
             Debug.Log("用户排行接口返回");
             Debug.Log(www.downloadHandler.text);
             UserRankResponse response = JsonObjectSerializer.Instance.Deserialize<UserRankResponse>(www.downloadHandler.text);
+            if (response == null)
+            {
+                Debug.LogError("序列化失败");
+                faildAction?.Invoke();
+                yield break;
+            }
             Debug.Log(response.message);
             successAction?.Invoke(response);
         }
