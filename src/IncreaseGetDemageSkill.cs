@@ -24,6 +24,11 @@ public class IncreaseGetDemageSkill : UltimatePanelPlacementSkill
         // about five seconds.
         float val = skill.GetCaster().criticalAddition * ((100f + GetLevel() * 1f) / 100f) * 0.2f;
         var enemys = SingletonMono<UnitManager>.Instance.GetAgainstUnit(skill.GetCaster());
+        if (enemys.Count == 0)
+        {
+            skill.Destroy();
+            return;
+        }
         //随机
         int index = UnityEngine.Random.Range(0, enemys.Count);
         var choosed = enemys[index];
