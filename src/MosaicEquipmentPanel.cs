@@ -244,6 +244,12 @@ public class MosaicEquipmentPanel : MonoBehaviour
     {
         if (Equipment.GetGemSetCost() == null) return;
 
+        if (Singleton<UserManager>.Instance.GetUserCoin() < Equipment.GetGemSetCost().coinCost ||
+            Singleton<UserManager>.Instance.GetUserDiamond() < Equipment.GetGemSetCost().diamondCost)
+        {
+            return;
+        }
+
         if (Singleton<UserManager>.Instance.GetUserCoin() >= Equipment.GetGemSetCost().coinCost)
         {
             Singleton<UserManager>.Instance.SetUserCoin(Singleton<UserManager>.Instance.GetUserCoin() -

@@ -206,5 +206,11 @@ public class ForgeTests : GameTest
         Assert.Equal(0, (int)item["refineLevel"]);
         Assert.Equal(3f, (float)item["propertyList"][0]["propertyValue"]);
         Assert.Equal(0, DailyMission(dir, "DAILY_MISSION_CLEAN_EQUIP_KEY"));
+
+        // Mosaic costs 6 coin: it sets no gem and takes no diamonds.
+        Run(Open + "click " + W + "MosaicBtn\nclick " + M + "Slot0/SelectGemstonBtn\nclick " + M + "loopListView/GemstoneBagItem_0/GemstonBtn\n"
+            + "click " + M + "MosaicBtn\nquit", dir);
+        Assert.Equal(-1, (int)Item(dir)["gemstoneInfoList"][0]["id"]);
+        Assert.Equal(100, (long)Profile(dir)["Diamond"]);
     }
 }
