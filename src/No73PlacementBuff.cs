@@ -24,8 +24,9 @@ public class No73PlacementBuff : BuffBase {
             float value = UPDATE_PER_LEVEL * Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
             value = Mathf.Min(value, MAX);
             float counterValue = demageProcessorData.demage * value;
-            // The damage is reflected back to the caster under skill id 24 and flagged as a
-            // counter, while the incoming damage itself is left unchanged.
+            demageProcessorData.demage -= counterValue;
+            // The absorbed damage is reflected back to the caster under skill id 24 and flagged as a
+            // counter, and the incoming damage is reduced by the same amount.
             DemageUtil.TakeDemage(demageProcessorData.caster, demageProcessorData.effecter, counterValue, 24, true);
         }
 
