@@ -58,6 +58,7 @@ public class PlacementPlayerControlInfo
         PlacementPlayerControlInfo placementPlayerControlInfo = new PlacementPlayerControlInfo();
         placementPlayerControlInfo.placementControlIndex = placementControlIndex;
         placementPlayerControlInfo.level = level;
+        placementPlayerControlInfo.exp = exp;
         placementPlayerControlInfo.Vit = Vit;
         placementPlayerControlInfo.Str = Str;
         placementPlayerControlInfo.Intel = Intel;
