@@ -149,12 +149,11 @@ public class RewardManager : SingletonMono<RewardManager>
     float value = Random.Range(0f, 1f);
     float redLowDropRate = rewardConfig.redLowDropRate;
     float orangeLowDropRate = redLowDropRate + rewardConfig.orangeLowDropRate;
-    // From purple on, each threshold adds the earlier thresholds themselves as well as their
-    // config rates.
-    float purpleLowDropRate = redLowDropRate + orangeLowDropRate + rewardConfig.purpleLowDropRate;
-    float blueLowDropRate = redLowDropRate + orangeLowDropRate + purpleLowDropRate + rewardConfig.blueLowDropRate;
-    float greenLowDropRate = redLowDropRate + orangeLowDropRate + purpleLowDropRate + blueLowDropRate + rewardConfig.greenLowDropRate;
-    float whiteLowDropRate = redLowDropRate + orangeLowDropRate + purpleLowDropRate + blueLowDropRate + greenLowDropRate + rewardConfig.whiteLowDropRate;
+    // From purple on, each threshold adds its config rate to the previous threshold.
+    float purpleLowDropRate = orangeLowDropRate + rewardConfig.purpleLowDropRate;
+    float blueLowDropRate = purpleLowDropRate + rewardConfig.blueLowDropRate;
+    float greenLowDropRate = blueLowDropRate + rewardConfig.greenLowDropRate;
+    float whiteLowDropRate = greenLowDropRate + rewardConfig.whiteLowDropRate;
     // Item level comes from the stage, not from the unit level.
     int equipmentLevel = GameNumericalFomularUtil.CaculateEquipLevel(stage);
     if (value < redLowDropRate)
@@ -204,10 +203,10 @@ public class RewardManager : SingletonMono<RewardManager>
     float value = Random.Range(0f, 1f);
     float redLowDropRate = rewardConfig.redLowDropRate;
     float orangeLowDropRate = redLowDropRate + rewardConfig.orangeLowDropRate;
-    float purpleLowDropRate = redLowDropRate + orangeLowDropRate + rewardConfig.purpleLowDropRate;
-    float blueLowDropRate = redLowDropRate + orangeLowDropRate + purpleLowDropRate + rewardConfig.blueLowDropRate;
-    float greenLowDropRate = redLowDropRate + orangeLowDropRate + purpleLowDropRate + blueLowDropRate + rewardConfig.greenLowDropRate;
-    float whiteLowDropRate = redLowDropRate + orangeLowDropRate + purpleLowDropRate + blueLowDropRate + greenLowDropRate + rewardConfig.whiteLowDropRate;
+    float purpleLowDropRate = orangeLowDropRate + rewardConfig.purpleLowDropRate;
+    float blueLowDropRate = purpleLowDropRate + rewardConfig.blueLowDropRate;
+    float greenLowDropRate = blueLowDropRate + rewardConfig.greenLowDropRate;
+    float whiteLowDropRate = greenLowDropRate + rewardConfig.whiteLowDropRate;
 
     if (value < redLowDropRate)
     {

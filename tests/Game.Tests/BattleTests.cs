@@ -23,7 +23,8 @@ public class BattleTests : GameTest
     public void WavesAdvanceTheWorldRisesAndRewardsAreKept()
     {
         string data = NewProfile();
-        string[] screens = Run("click Entry/startGameBtn\n" + Every2s(60), data);
+        // A drop toast shows for one second, so the screen is read every second.
+        string[] screens = Run("click Entry/startGameBtn\n" + string.Concat(Enumerable.Repeat("wait 1\nscreen\n", 120)), data);
         Assert.Contains(screens, s => s.Contains("stageText \"第1世界/第2波\""));
         Assert.Contains("stageText \"第2世界/", screens[^1]);
         Assert.DoesNotContain("CoinText \"1000\"", screens[^1]);
