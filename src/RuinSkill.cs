@@ -31,6 +31,7 @@ public class RuinSkill : UltimatePanelPlacementSkill
         if (!isCastSuccess && !skill.GetCaster().isCasting)
         {
             skill.Destroy();
+            return;
         }
         ProcessSkill(skill);
     }
