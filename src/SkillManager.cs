@@ -20,7 +20,7 @@ public class SkillManager : SingletonMono<SkillManager>
     List<ISkill> EffectSkill = new List<ISkill>();
     /// <summary>
     /// Dictionary.Add throws on duplicate keys, so calling Init twice without Release throws an
-    /// ArgumentException. Release does not clear the ultimate table.
+    /// ArgumentException. Release clears the ultimate table as well.
     /// </summary>
     public void Init()
     {
@@ -58,6 +58,7 @@ public class SkillManager : SingletonMono<SkillManager>
     {
         RemoveAllUsedSkill();
         skillDic.Clear();
+        ultimatePlacementSkill.Clear();
     }
 
     public void Update()
