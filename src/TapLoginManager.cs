@@ -19,8 +19,8 @@ public class TapLoginManager : SingletonMono<TapLoginManager>
     }
 
     /// <summary>
-    /// A failed or cancelled login is only logged, never rethrown. The profile fetch below runs in
-    /// either case.
+    /// A failed or cancelled login is logged, never rethrown, and the callback gets null. The profile
+    /// fetch below runs only after a successful login.
     /// </summary>
     private async Task LoginAsync(Action<User> action)
     {
@@ -39,6 +39,8 @@ public class TapLoginManager : SingletonMono<TapLoginManager>
                     Debug.Log("登录取消");
                 }
             }
+            action?.Invoke(null);
+            return;
         }
         // Any exception from this fetch is not caught here.
         var profile = await TapLogin.FetchProfile();
