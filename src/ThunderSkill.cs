@@ -24,6 +24,11 @@ public class ThunderSkill : UltimatePanelPlacementSkill
         // 150.
         float curDemage = skill.GetCaster().magicAttack * ((100f + GetLevel() * 1f) / 100f) * 0.75f;
         var enemys = SingletonMono<UnitManager>.Instance.GetAgainstUnit(skill.GetCaster());
+        if (enemys.Count == 0)
+        {
+            skill.Destroy();
+            return;
+        }
         int index = UnityEngine.Random.Range(0, enemys.Count);
 
         var enemy = enemys[index];
