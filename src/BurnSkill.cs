@@ -23,9 +23,13 @@ public class BurnSkill : UltimatePanelPlacementSkill
         // For example level 10 gives 1.1 × magic attack as burn damage.
         var demage = skill.GetCaster().magicAttack * ((100f + GetLevel() * 1f) / 100f) * 1f;
         var unitList = SingletonMono<UnitManager>.Instance.GetAgainstUnit(skill.GetCaster());
+        if (unitList.Count == 0)
+        {
+            skill.Destroy();
+            return;
+        }
         
         // Random.Range with int arguments excludes the upper bound, so the index is always valid.
-        // An empty enemy list throws.
         var index = Random.Range(0, unitList.Count);
         var target = unitList[index];
         

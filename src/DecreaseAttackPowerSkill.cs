@@ -24,8 +24,13 @@ public class DecreaseAttackPowerSkill : UltimatePanelPlacementSkill
         // × criticalAddition.
         var decreaseValue = skill.GetCaster().criticalAddition * ((100f + GetLevel() * 1f) / 100f) * .2f;
         var unitList = SingletonMono<UnitManager>.Instance.GetAgainstUnit(skill.GetCaster());
+        if (unitList.Count == 0)
+        {
+            skill.Destroy();
+            return;
+        }
         
-        // One random enemy; an empty list throws.
+        // One random enemy.
         var index = Random.Range(0, unitList.Count);
         var target = unitList[index];
         BuffUtil.TakeBuff(target, Singleton<PlacementBuffManager>.Instance.GetBuff(10)

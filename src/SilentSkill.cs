@@ -21,6 +21,11 @@ public class SilentSkill : UltimatePanelPlacementSkill
     public override void ProcessEffect(ISkill skill)
     {
         var enemys = SingletonMono<UnitManager>.Instance.GetAgainstUnit(skill.GetCaster());
+        if (enemys.Count == 0)
+        {
+            skill.Destroy();
+            return;
+        }
         //随机
         int index = UnityEngine.Random.Range(0, enemys.Count);
         var choosed = enemys[index];
