@@ -410,6 +410,6 @@ public class BaseSkill: ISkill
 
     public virtual UltimatePanelPlacementSkill GetChoosedSkill()
     {
-        return null as UltimatePanelPlacementSkill;
+        return null;
     }
 }

@@ -197,13 +197,13 @@ public abstract class ControlBase : MonoBehaviour, IPointerClickHandler, IPanelD
             : 0;
 
         // If maxHp is 0 this division produces NaN or infinity for the slider.
-        hpSlider.value = (float)hp / maxHp;
-        enerySlider.value = (float)energy / maxEnergy;
+        hpSlider.value = hp / maxHp;
+        enerySlider.value = energy / maxEnergy;
         if (castingSlider != null)
         {
             castingSlider.gameObject.SetActive(isCasting);
             // The same applies here when castingTime is still 0.
-            castingSlider.value = (float)castingTimer / castingTime;
+            castingSlider.value = castingTimer / castingTime;
         }
 
         // Death is only triggered when hp is strictly below zero; hp of exactly 0 does not kill.

@@ -26,7 +26,7 @@ public class DailyMissionItem : MonoBehaviour
         bool isAccomplish = Singleton<DailyMissionManager>.Instance.CheckProgress(dailyMissionEnum, ref min, ref max);
         // A max of zero gives a non-finite value here; the text below clamps min so overshoot
         // shows as max/max.
-        progress.value = (float)min / (float)max;
+        progress.value = (float)min / max;
         progressText.text = Mathf.Min(min, max) + "/" + max;
         if (isAccomplish)
         {

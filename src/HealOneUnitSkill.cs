@@ -18,7 +18,7 @@ public class HealOneUnitSkill : UltimatePanelPlacementSkill
         for (int i = 0; i < unitList.Count; i++)
         {
             var item = unitList[i];
-            if ((float)item.hp / item.maxHp < (float)targetUnit.hp / targetUnit.maxHp)
+            if (item.hp / item.maxHp < targetUnit.hp / targetUnit.maxHp)
             {
                 targetUnit = item;
             }

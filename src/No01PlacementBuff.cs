@@ -26,13 +26,12 @@ public class No01PlacementBuff : BuffBase
         PropertyProcessorData propertyProcessorData =
             data as PropertyProcessorData;
 
-        // The float cast avoids integer division. A maxHp of 0 gives NaN or infinity, and the test
-        // then fails or passes.
-        if (((float)propertyProcessorData.hp) / propertyProcessorData.maxHp > .5)
+        // A maxHp of 0 gives NaN or infinity, and the test then fails or passes.
+        if (propertyProcessorData.hp / propertyProcessorData.maxHp > .5)
         {
             // Each level adds 0.01, so a level-3 item gives +3% attack. Exactly 50% health does
             // not qualify.
-            propertyProcessorData.attackPercentage += 0.01f * (int)level;
+            propertyProcessorData.attackPercentage += 0.01f * level;
         }
 
         return data;
@@ -46,7 +45,7 @@ public class No01PlacementBuff : BuffBase
     public override string GetBuffDescribe()
     {
         // The text shows (int)level, which matches the 0.01 multiplier used above.
-        return string.Format("当血量高于50%时, 增加{0}%的攻击力", ((int)level * 1f));
+        return string.Format("当血量高于50%时, 增加{0}%的攻击力", (level * 1f));
     }
 
     public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)

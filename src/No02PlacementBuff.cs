@@ -23,12 +23,11 @@ public class No02PlacementBuff : BuffBase
     {
         PropertyProcessorData propertyProcessorData = data as PropertyProcessorData;
 
-        // The check is a strict ">", so at exactly half health the bonus is off. The float cast
-        // prevents integer division.
-        if (((float)propertyProcessorData.hp) / propertyProcessorData.maxHp > .5)
+        // The check is a strict ">", so at exactly half health the bonus is off.
+        if (propertyProcessorData.hp / propertyProcessorData.maxHp > .5)
         {
             // For example, level 4 adds 0.04, which the description shows as 4%.
-            propertyProcessorData.attackSpeedPercentage += 0.01f * (int)level;
+            propertyProcessorData.attackSpeedPercentage += 0.01f * level;
         }
 
         return data;
@@ -43,7 +42,7 @@ public class No02PlacementBuff : BuffBase
     public override string GetBuffDescribe()
     {
         // The displayed number is (int)level, which must stay in step with the 0.01 factor above.
-        return string.Format("当血量高于50%时, 增加{0}%的攻速", ((int)level * 1f));
+        return string.Format("当血量高于50%时, 增加{0}%的攻速", (level * 1f));
     }
 
     public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)

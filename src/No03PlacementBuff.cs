@@ -22,11 +22,11 @@ public class No03PlacementBuff : BuffBase
     {
         PropertyProcessorData propertyProcessorData = data as PropertyProcessorData;
 
-        // The float cast avoids integer division. At exactly 50% health the bonus does not apply.
-        if (((float)propertyProcessorData.hp) / propertyProcessorData.maxHp > .5)
+        // At exactly 50% health the bonus does not apply.
+        if (propertyProcessorData.hp / propertyProcessorData.maxHp > .5)
         {
             // For example, level 2 adds 0.02 to energyRecoveryPercentage.
-            propertyProcessorData.energyRecoveryPercentage += 0.01f * (int)level;
+            propertyProcessorData.energyRecoveryPercentage += 0.01f * level;
         }
         return data;
     }
@@ -39,7 +39,7 @@ public class No03PlacementBuff : BuffBase
     public override string GetBuffDescribe()
     {
         // The percentage shown equals the level, matching the 0.01 factor.
-        return string.Format("当血量高于50%时, 增加{0}%的能量恢复速度", ((int)level * 1f));
+        return string.Format("当血量高于50%时, 增加{0}%的能量恢复速度", (level * 1f));
     }
 
     public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)

@@ -32,7 +32,7 @@ public class No04PlacementBuff : BuffBase
 
         // The timer only runs above half health. Dropping to half or below resets it, so the heal
         // waits a full second again.
-        if (((float)propertyProcessorData.hp) / propertyProcessorData.maxHp > .5)
+        if (propertyProcessorData.hp / propertyProcessorData.maxHp > .5)
         {
             timer += Time.deltaTime;
             if (timer > hpRecoverTime)
@@ -40,7 +40,7 @@ public class No04PlacementBuff : BuffBase
                 timer = 0;
                 // Each level adds 0.001. For example, level 5 heals 0.5% in a tick, which matches
                 // the description's level × 0.1.
-                propertyProcessorData.immediateHpPercentage += 0.001f * (int)level;
+                propertyProcessorData.immediateHpPercentage += 0.001f * level;
             }
         }
         else
@@ -59,7 +59,7 @@ public class No04PlacementBuff : BuffBase
     public override string GetBuffDescribe()
     {
         // The factor 0.1 must stay in step with the 0.001 used above.
-        return string.Format("当血量高于50%时, 每秒回复{0}%的血量", ((int)level * 0.1f));
+        return string.Format("当血量高于50%时, 每秒回复{0}%的血量", (level * 0.1f));
     }
 
     public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)

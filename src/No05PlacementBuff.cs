@@ -24,11 +24,11 @@ public class No05PlacementBuff : BuffBase
         PropertyProcessorData propertyProcessorData =
             data as PropertyProcessorData;
 
-        // The float cast avoids integer division. Exactly half health does not qualify.
-        if (((float)propertyProcessorData.hp) / propertyProcessorData.maxHp > .5)
+        // Exactly half health does not qualify.
+        if (propertyProcessorData.hp / propertyProcessorData.maxHp > .5)
         {
             // For example, level 3 adds 0.03 to magicAttackPercentage.
-            propertyProcessorData.magicAttackPercentage += 0.01f * (int)level;
+            propertyProcessorData.magicAttackPercentage += 0.01f * level;
         }
 
         return data;
@@ -43,7 +43,7 @@ public class No05PlacementBuff : BuffBase
     public override string GetBuffDescribe()
     {
         // The displayed percentage equals the level and must match the 0.01 factor.
-        return string.Format("当血量高于50%时, 增加{0}%的魔法攻击力", ((int)level * 1f));
+        return string.Format("当血量高于50%时, 增加{0}%的魔法攻击力", (level * 1f));
     }
 
     public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)

@@ -24,11 +24,11 @@ public class No06PlacementBuff : BuffBase
         PropertyProcessorData propertyProcessorData =
             data as PropertyProcessorData;
 
-        // The float cast avoids integer division. Exactly 50% health does not qualify.
-        if (((float)propertyProcessorData.hp) / propertyProcessorData.maxHp > .5)
+        // Exactly 50% health does not qualify.
+        if (propertyProcessorData.hp / propertyProcessorData.maxHp > .5)
         {
             // For example, level 2 adds 0.02 to fleePercentage.
-            propertyProcessorData.fleePercentage += 0.01f * (int)level;
+            propertyProcessorData.fleePercentage += 0.01f * level;
         }
 
         return data;
@@ -42,7 +42,7 @@ public class No06PlacementBuff : BuffBase
     public override string GetBuffDescribe()
     {
         // The displayed percentage equals the level, matching the 0.01 factor.
-        return string.Format("当血量高于50%时, 增加{0}%的灵巧", ((int)level * 1f));
+        return string.Format("当血量高于50%时, 增加{0}%的灵巧", (level * 1f));
     }
 
     public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)

@@ -23,9 +23,8 @@ public class No07PlacementBuff : BuffBase
     public override object ProcessBuffEffect(object data)
     {
         var processData = data as PropertyProcessorData;
-        // Strictly above half: at exactly 50% no bonus applies; the cast to float keeps the ratio
-        // from truncating to 0.
-        if ((float)processData.hp / (float)processData.maxHp > 0.5f)
+        // Strictly above half: at exactly 50% no bonus applies.
+        if (processData.hp / processData.maxHp > 0.5f)
         {
             // Adds 0.01 per level, so level 3 gives +0.03, shown as "3%" by the description.
             processData.criticalPercentage += 0.01f * level;

@@ -23,9 +23,8 @@ public class No08PlacementBuff : BuffBase
     public override object ProcessBuffEffect(object data)
     {
         var processData = data as PropertyProcessorData;
-        // Strictly below half: at exactly 50% no bonus applies; the float casts prevent integer
-        // division to 0.
-        if ((float)processData.hp / (float)processData.maxHp < 0.5f)
+        // Strictly below half: at exactly 50% no bonus applies.
+        if (processData.hp / processData.maxHp < 0.5f)
         {
             // Adds 0.01 per level, so level 4 gives +0.04, which the description shows as "4%".
             processData.attackPercentage += 0.01f * level;

@@ -23,9 +23,8 @@ public class No09PlacementBuff : BuffBase
     public override object ProcessBuffEffect(object data)
     {
         var processData = data as PropertyProcessorData;
-        // Strictly below half: at exactly 50% no bonus; the float casts prevent integer division
-        // to 0.
-        if ((float)processData.hp / (float)processData.maxHp < 0.5f)
+        // Strictly below half: at exactly 50% no bonus.
+        if (processData.hp / processData.maxHp < 0.5f)
         {
             // Adds 0.01 per level, so level 2 gives +0.02, shown as "2%" in the description text.
             processData.attackSpeedPercentage += 0.01f * level;

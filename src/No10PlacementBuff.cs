@@ -23,9 +23,8 @@ public class No10PlacementBuff : BuffBase
     public override object ProcessBuffEffect(object data)
     {
         var processData = data as PropertyProcessorData;
-        // Strictly below half: at exactly 50% no bonus; the float casts prevent integer division
-        // to 0.
-        if ((float)processData.hp / (float)processData.maxHp < 0.5f)
+        // Strictly below half: at exactly 50% no bonus.
+        if (processData.hp / processData.maxHp < 0.5f)
         {
             // Adds 0.01 per level, so level 5 gives +0.05, shown as "5%" in the description text.
             processData.energyRecoveryPercentage += 0.01f * level;

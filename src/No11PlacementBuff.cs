@@ -29,7 +29,7 @@ public class No11PlacementBuff : BuffBase
     public override object ProcessBuffEffect(object data)
     {
         var processData = data as PropertyProcessorData;
-        if ((float)processData.hp / (float)processData.maxHp < 0.5f)
+        if (processData.hp / processData.maxHp < 0.5f)
         {
             timer += UnityEngine.Time.deltaTime;
             // Heals only after more than one second has gathered, then the count starts again from

@@ -23,9 +23,8 @@ public class No13PlacementBuff : BuffBase
     public override object ProcessBuffEffect(object data)
     {
         var processData = data as PropertyProcessorData;
-        // Strictly below half: at exactly 50% no bonus; the float casts prevent integer division
-        // to 0.
-        if ((float)processData.hp / (float)processData.maxHp < 0.5f)
+        // Strictly below half: at exactly 50% no bonus.
+        if (processData.hp / processData.maxHp < 0.5f)
         {
             // Adds 0.01 per level, so level 3 gives +0.03, which the description shows as "3%".
             processData.fleePercentage += 0.01f * level;

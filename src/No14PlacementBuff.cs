@@ -25,7 +25,7 @@ public class No14PlacementBuff : BuffBase
     {
         var processData = data as PropertyProcessorData;
         // Strictly below half: at exactly 50% neither this buff nor No07 adds anything.
-        if ((float)processData.hp / (float)processData.maxHp < 0.5f)
+        if (processData.hp / processData.maxHp < 0.5f)
         {
             // Adds 0.01 per level, so level 3 gives +0.03, which the description shows as "3%".
             processData.criticalPercentage += 0.01f * level;

@@ -22,7 +22,7 @@ public class No31PlacementBuff : BuffBase
 		{
 			// Heal is added as a fraction, 0.001 per level. Level 5 adds 0.005, which the
 			// description shows as 0.5%.
-			castSkillProcessorData.immediateHpPercentage += 0.001f * (float)level;
+			castSkillProcessorData.immediateHpPercentage += 0.001f * level;
 		}
 		return data;
 	}
@@ -35,7 +35,7 @@ public class No31PlacementBuff : BuffBase
 	public override string GetBuffDescribe()
 	{
 		// 当释放技能时，30%几率回复{0}%血量
-		return string.Format("当释放技能时，30%几率回复{0}%血量", (float)level * 0.1f);
+		return string.Format("当释放技能时，30%几率回复{0}%血量", level * 0.1f);
 	}
 
 	public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)

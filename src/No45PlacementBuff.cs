@@ -20,7 +20,7 @@ public class No45PlacementBuff : BuffBase
 		if (!val.isCounter && UnityEngine.Random.Range(0f, 1f) < 0.3f)
 		{
 			// Heal as a fraction, 0.001 per level. Level 5 adds 0.005, shown as 0.5%.
-			val.immediateHpPercentaage += 0.001f * (float)level;
+			val.immediateHpPercentaage += 0.001f * level;
 		}
 		return data;
 	}
@@ -33,7 +33,7 @@ public class No45PlacementBuff : BuffBase
 	public override string GetBuffDescribe()
 	{
 		// 当受到伤害时，30%几率回复{0}%血量
-		return string.Format("当受到伤害时，30%几率回复{0}%血量", (float)level * 0.1f);
+		return string.Format("当受到伤害时，30%几率回复{0}%血量", level * 0.1f);
 	}
 
 	public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)

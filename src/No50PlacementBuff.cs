@@ -36,7 +36,7 @@ public class No50PlacementBuff : BuffBase
 	public override string GetBuffDescribe()
 	{
 		// 当受到伤害时，30%几率回复{0}%血量，持续2秒
-		return string.Format("当受到伤害时，30%几率回复{0}%血量，持续2秒", (float)level * 0.05f);
+		return string.Format("当受到伤害时，30%几率回复{0}%血量，持续2秒", level * 0.05f);
 	}
 
 	public override string GetBuffDescribe(EquipmentLevelEnum levelEnum)

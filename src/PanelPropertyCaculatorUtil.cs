@@ -404,7 +404,7 @@ public class PanelPropertyCaculatorUtil
     /// </summary>
     public static void CaculateStrengthPanel(IPanelData control, int strength, EnemyModelConfig enemyModelConfig)
     {
-        int baseProperty = GameNumericalFomularUtil.CaculateCharacterExpectLevel(Mathf.Max(1,Mathf.CeilToInt((float)strength / (float)SingletonMono<EnemySpawner>.Instance.stageConfig.wavePerStage)));
+        int baseProperty = GameNumericalFomularUtil.CaculateCharacterExpectLevel(Mathf.Max(1,Mathf.CeilToInt((float)strength / SingletonMono<EnemySpawner>.Instance.stageConfig.wavePerStage)));
         // Enemy HP scales with the player count, 1 to 4. One player is added each time strength
         // passes wavePerStage * playerCountByStage[i], so playerCountByStage needs at least three
         // entries.

@@ -636,7 +636,7 @@ public class RewardManager : SingletonMono<RewardManager>
   {
     var max = System.Enum.GetNames(typeof(OnlineRewardEnum)).Length - 1;
     var current = (int)currentReward;
-    var count = Mathf.Clamp((int)current + 1, 1, max);
+    var count = Mathf.Clamp(current + 1, 1, max);
     return (OnlineRewardEnum)count;
   }
 
