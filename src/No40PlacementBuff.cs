@@ -19,10 +19,10 @@ public class No40PlacementBuff : BuffBase
 		PropertyProcessorData val = data as PropertyProcessorData;
 		// The health ratio is in the range 0 to 1. maxHp must be above zero, or the ratio is not
 		// finite.
-		var val2 = val.hp / val.maxHp;
+		var hpRatio = val.hp / val.maxHp;
 		// Example: hp 600 of 1000 at level 5 gives 0.6 * 100 * 0.0004 * 5 = 0.12 added damage
 		// reduction. It is added, not assigned, so it stacks with other buffs.
-		val.demageReduce += val2 * 100f * 0.0004f * level;
+		val.demageReduce += hpRatio * 100f * 0.0004f * level;
 		return data;
 	}
 

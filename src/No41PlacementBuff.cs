@@ -18,10 +18,10 @@ public class No41PlacementBuff : BuffBase
 	{
 		PropertyProcessorData val = data as PropertyProcessorData;
 		// maxHp must be above zero for the ratio to be finite.
-		var val2 = val.hp / val.maxHp;
+		var hpRatio = val.hp / val.maxHp;
 		// Example: full health at level 4 gives 1 * 100 * 0.0005 * 4 = 0.2 added. It accumulates
 		// with other contributors.
-		val.getDemageIncrease += val2 * 100f * 0.0005f * level;
+		val.getDemageIncrease += hpRatio * 100f * 0.0005f * level;
 		return data;
 	}
 

@@ -18,10 +18,10 @@ public class No42PlacementBuff : BuffBase
 	{
 		PropertyProcessorData val = data as PropertyProcessorData;
 		// maxHp must be above zero for the ratio to be finite.
-		var val2 = val.hp / val.maxHp;
+		var hpRatio = val.hp / val.maxHp;
 		// The lost share is 1 minus the ratio. Example: hp 250 of 1000 at level 5 gives 0.75 * 100
 		// * 0.0004 * 5 = 0.15.
-		val.demageReduce += (1f - val2) * 100f * 0.0004f * level;
+		val.demageReduce += (1f - hpRatio) * 100f * 0.0004f * level;
 		return data;
 	}
 

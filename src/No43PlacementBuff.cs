@@ -18,10 +18,10 @@ public class No43PlacementBuff : BuffBase
 	{
 		PropertyProcessorData val = data as PropertyProcessorData;
 		// maxHp must be above zero for the ratio to be finite.
-		var val2 = val.hp / val.maxHp;
+		var hpRatio = val.hp / val.maxHp;
 		// Example: hp 500 of 1000 at level 2 gives 0.5 * 100 * 0.0005 * 2 = 0.05. At full health
 		// it adds nothing.
-		val.getDemageIncrease += (1f - val2) * 100f * 0.0005f * level;
+		val.getDemageIncrease += (1f - hpRatio) * 100f * 0.0005f * level;
 		return data;
 	}
 

@@ -27,10 +27,10 @@ public class No44PlacementBuff : BuffBase
 			var caster = val.caster;
 			var effecter = val.effecter;
 			// Example: level 5 on a 200 damage hit reflects 0.05 * 200 = 10.
-			var demage2 = level * 0.01f * demage;
+			var reflectDemage = level * 0.01f * demage;
 			// The attacker and target are given to TakeDemage as read from the data, with skill id
 			// 24 and the counter flag set to true.
-			DemageUtil.TakeDemage(caster, effecter, demage2, 24, true);
+			DemageUtil.TakeDemage(caster, effecter, reflectDemage, 24, true);
 		}
 		return data;
 	}

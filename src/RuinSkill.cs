@@ -52,8 +52,8 @@ public class RuinSkill : UltimatePanelPlacementSkill
             var item = enemys[i];
             // Every enemy takes half its max HP, regardless of its current HP or the caster's
             // stats.
-            var println = item.maxHp / 2f;
-            DemageUtil.TakeDemage(item, skill.GetCaster(), println, skill.GetId(), false);
+            var demage = item.maxHp / 2f;
+            DemageUtil.TakeDemage(item, skill.GetCaster(), demage, skill.GetId(), false);
         }
 
         skill.Destroy();

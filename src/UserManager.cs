@@ -158,9 +158,9 @@ public class UserManager : Singleton<UserManager>
             }
 
             var count = AdvertisementManager.Instance.GetLookADCount();
-            var test = userInfoV3.SkipAdCount;
-            test += count / 5;
-            SetSkipAdCount(test);
+            var skipAdCount = userInfoV3.SkipAdCount;
+            skipAdCount += count / 5;
+            SetSkipAdCount(skipAdCount);
             // The flag is written back to the old key so that the grant happens only once.
             userInfo.NewVersionReward = true;
             Save();
