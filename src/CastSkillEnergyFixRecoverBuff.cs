@@ -39,7 +39,7 @@ public class CastSkillEnergyFixRecoverBuff : BuffBase
 
         // The skill check comes first, so the random roll is spent only on skill 25. The strict
         // "<" means prob 0 never fires.
-        if (processorData.skillId == 25 && UnityEngine.Random.Range(0f, 1f) < prob)
+        if (processorData.skillId == (int)SkillIdEnum.UltimatePlacement && UnityEngine.Random.Range(0f, 1f) < prob)
         {
             Debug.Log("释放法术恢复能量");
             // This assigns the value instead of adding to it, so it overwrites any immediateEnergy

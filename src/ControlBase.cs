@@ -244,8 +244,8 @@ public abstract class ControlBase : MonoBehaviour, IPointerClickHandler, IPanelD
     {
         // Skill 24 is the normal attack. The damage code below only applies dodge, crit and armor
         // to this id.
-        SingletonMono<SkillManager>.Instance.FreeCast(24, this);
-        HandleCastSkill(24);
+        SingletonMono<SkillManager>.Instance.FreeCast((int)SkillIdEnum.PlacementAttack, this);
+        HandleCastSkill((int)SkillIdEnum.PlacementAttack);
 
 
         var i = UnityEngine.Random.Range(1, 5);
@@ -260,8 +260,8 @@ public abstract class ControlBase : MonoBehaviour, IPointerClickHandler, IPanelD
         // Silence blocks only the ultimate (skill 25); the normal attack is never blocked.
         if (!isSilent)
         {
-            SingletonMono<SkillManager>.Instance.FreeCast(25, this);
-            HandleCastSkill(25);
+            SingletonMono<SkillManager>.Instance.FreeCast((int)SkillIdEnum.UltimatePlacement, this);
+            HandleCastSkill((int)SkillIdEnum.UltimatePlacement);
         }
     }
 
@@ -383,7 +383,7 @@ public abstract class ControlBase : MonoBehaviour, IPointerClickHandler, IPanelD
         // Only normal attacks can be dodged. A dodge returns early, so it deals nothing and
         // credits nothing.
         if (checkFlee < willFlee &&
-            data.skillId == 24) //闪避判定
+            data.skillId == (int)SkillIdEnum.PlacementAttack) //闪避判定
         {
             data.demage = 0;
             ShootTextProController.CreatShootText("闪避", transform, TextAnimationType.None);
@@ -404,7 +404,7 @@ public abstract class ControlBase : MonoBehaviour, IPointerClickHandler, IPanelD
         // Counter attacks never crit. A crit skips the separate armor branch below because its own
         // formula already includes armor.
         if (checkCritical < willCritical &&
-            data.skillId == 24 &&
+            data.skillId == (int)SkillIdEnum.PlacementAttack &&
             !data.isCounter) //暴击判定
         {
             isCrit = true;
@@ -421,14 +421,14 @@ public abstract class ControlBase : MonoBehaviour, IPointerClickHandler, IPanelD
             data.demage = originArmorDemage + critDemage;
         }
 
-        if (data.skillId == 24 && !isCrit) //普攻计算护甲
+        if (data.skillId == (int)SkillIdEnum.PlacementAttack && !isCrit) //普攻计算护甲
         {
             var demagePow = Mathf.Pow(data.demage, 2);
             var armorPowValue = (data.effecter.armor + data.caster.sunderArmor) != 0 ? Mathf.Pow(data.effecter.armor, 2) / (data.effecter.armor + data.caster.sunderArmor) : 0;
             var armorDemage = (data.demage + armorPowValue) != 0 ? Mathf.Pow(data.demage, 2) / (data.demage + armorPowValue) : 0;
             data.demage = armorDemage;
         }
-        else if (data.skillId == 25 && !isCrit) //魔法计算护甲
+        else if (data.skillId == (int)SkillIdEnum.UltimatePlacement && !isCrit) //魔法计算护甲
         {
             var demgePow = Mathf.Pow(data.demage, 2);
             var magicArmorPowValue = (data.effecter.magicArmor + data.caster.sunderMagicArmor) != 0 ? Mathf.Pow(data.effecter.magicArmor, 2) /
@@ -445,7 +445,7 @@ public abstract class ControlBase : MonoBehaviour, IPointerClickHandler, IPanelD
 
 
         var shootTextType = TextAnimationType.Yellow;
-        if (data.skillId == 24)
+        if (data.skillId == (int)SkillIdEnum.PlacementAttack)
         {
             if (isCrit)
             {

@@ -39,7 +39,7 @@ public class CureChainBuff : BuffBase
 
         // Skill 25 is the same id that AttackBurnBuff stamps on its burns. The check only filters
         // cast events; it is not damage.
-        if (processorData.skillId == 25 && UnityEngine.Random.Range(0f, 1f) < prob)
+        if (processorData.skillId == (int)SkillIdEnum.UltimatePlacement && UnityEngine.Random.Range(0f, 1f) < prob)
         {
             Debug.Log("释放法术触发治疗波");
             // If the team list is empty, the roll is still spent but nothing is healed.

@@ -25,7 +25,7 @@ public class No22PlacementBuff : BuffBase
     {
         var processData = data as CastSkillProcessorData;
         // Any other skill id passes through unchanged, and no random number is drawn for it.
-        if (processData.skillId == 24)
+        if (processData.skillId == (int)SkillIdEnum.PlacementAttack)
         {
             // Roughly a 30% chance per cast, matching the fixed "30%" in the description.
             if (UnityEngine.Random.Range(0f, 1f) < 0.3f)

@@ -24,7 +24,7 @@ public class No23PlacementBuff : BuffBase
     {
         var processData = data as CastSkillProcessorData;
         // Other skill ids pass through unchanged, and no random number is drawn for them.
-        if (processData.skillId == 24)
+        if (processData.skillId == (int)SkillIdEnum.PlacementAttack)
         {
             if (UnityEngine.Random.Range(0f, 1f) < 0.3f)
             {

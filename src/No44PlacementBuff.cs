@@ -19,7 +19,7 @@ public class No44PlacementBuff : BuffBase
 		DemageProcessorData val = data as DemageProcessorData;
 		// Skips hits flagged as counters. The reflected hit below passes true, so reflection
 		// cannot chain back and forth indefinitely.
-		if (val.skillId == 24 && !val.isCounter && UnityEngine.Random.Range(0f, 1f) < 0.3f)
+		if (val.skillId == (int)SkillIdEnum.PlacementAttack && !val.isCounter && UnityEngine.Random.Range(0f, 1f) < 0.3f)
 		{
 			// Reads the incoming damage before reflecting. The data object is returned unchanged,
 			// so the owner still takes the full hit.
@@ -30,7 +30,7 @@ public class No44PlacementBuff : BuffBase
 			var reflectDemage = level * 0.01f * demage;
 			// The attacker and target are given to TakeDemage as read from the data, with skill id
 			// 24 and the counter flag set to true.
-			DemageUtil.TakeDemage(caster, effecter, reflectDemage, 24, true);
+			DemageUtil.TakeDemage(caster, effecter, reflectDemage, (int)SkillIdEnum.PlacementAttack, true);
 		}
 		return data;
 	}

@@ -19,7 +19,7 @@ public class No72PlacementBuff : BuffBase {
         float value = 0.03f * Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
         value = Mathf.Min(value, 0.99f);
         // Only skill id 25 damage is reduced; every other skill id passes through unchanged.
-        if (demageProcessorData.skillId == 25) {
+        if (demageProcessorData.skillId == (int)SkillIdEnum.UltimatePlacement) {
             demageProcessorData.demage = demageProcessorData.demage * (1 - value);
         }
 

@@ -18,7 +18,7 @@ public class No73PlacementBuff : BuffBase {
         DemageProcessorData demageProcessorData = data as DemageProcessorData;
         // The isCounter check stops the reflected damage from being reflected again, which would
         // loop between two units that both hold this buff.
-        if (demageProcessorData.skillId == 24 && !demageProcessorData.isCounter) {
+        if (demageProcessorData.skillId == (int)SkillIdEnum.PlacementAttack && !demageProcessorData.isCounter) {
             // 1% per level checkpoint, capped at 80%; e.g. checkpoint 30 and 200 incoming damage
             // reflects 60.
             float value = UPDATE_PER_LEVEL * Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
@@ -27,7 +27,7 @@ public class No73PlacementBuff : BuffBase {
             demageProcessorData.demage -= counterValue;
             // The absorbed damage is reflected back to the caster under skill id 24 and flagged as a
             // counter, and the incoming damage is reduced by the same amount.
-            DemageUtil.TakeDemage(demageProcessorData.caster, demageProcessorData.effecter, counterValue, 24, true);
+            DemageUtil.TakeDemage(demageProcessorData.caster, demageProcessorData.effecter, counterValue, (int)SkillIdEnum.PlacementAttack, true);
         }
 
         return data;

@@ -17,7 +17,7 @@ public class No74PlacementBuff : BuffBase {
     public override object ProcessBuffEffect(object data) {
         DemageProcessorData demageProcessorData = data as DemageProcessorData;
         // Only skill id 25 damage converts to healing, and the damage is still taken in full.
-        if (demageProcessorData.skillId == 25) {
+        if (demageProcessorData.skillId == (int)SkillIdEnum.UltimatePlacement) {
             // 1% per level checkpoint, capped at 80%; e.g. checkpoint 50 gives 0.5, so 40 damage
             // heals 20.
             float value = UPDATE_PER_LEVEL * Singleton<UserManager>.Instance.GetUserLevelCheckPoint();

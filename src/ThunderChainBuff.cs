@@ -24,7 +24,7 @@ public class ThunderChainBuff : BuffBase {
         CastSkillProcessorData castSkillProcessorData = (CastSkillProcessorData)data;
         // Fires only on skill id 25, with chance prob drawn from [0,1]; prob 0 never fires and
         // prob 1 always fires.
-        if (castSkillProcessorData.skillId == 25 && Random.Range(0.0f, 1.0f) < prob) {
+        if (castSkillProcessorData.skillId == (int)SkillIdEnum.UltimatePlacement && Random.Range(0.0f, 1.0f) < prob) {
             Debug.Log("释放法术触发闪电链");
             // Hits every opposing unit rather than chaining by distance, each taking the same flat
             // demageValue.
@@ -34,7 +34,7 @@ public class ThunderChainBuff : BuffBase {
                 EffectUtils.TakeEffect(unit, "SkillEffect/V2/Thunder",ControlSkeletonEnum.Body);
                 // The chain damage is itself skill id 25 but goes through damage, not casting, so
                 // it does not trigger this buff again.
-                DemageUtil.TakeDemage(unit, controlBase,demageValue, 25, false);
+                DemageUtil.TakeDemage(unit, controlBase,demageValue, (int)SkillIdEnum.UltimatePlacement, false);
             }
         }
         return data;
