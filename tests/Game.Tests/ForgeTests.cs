@@ -1,4 +1,4 @@
-// Forge window (jobs 24-27): clean, rebuild, forge and mosaic on an equipment from the bag.
+// Forge window: clean, rebuild, forge and mosaic on an equipment from the bag.
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;

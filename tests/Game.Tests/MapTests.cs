@@ -1,4 +1,4 @@
-// Map and dungeons (jobs 28-37): world jump, dungeon entry and runs, results, monster atlas.
+// Map and dungeons: world jump, dungeon entry and runs, results, monster atlas.
 using System.Text.RegularExpressions;
 using Xunit;
 

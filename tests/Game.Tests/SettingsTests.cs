@@ -1,4 +1,4 @@
-// Jobs 49-54: settings, TapTap login, save upload/download, CDK codes, rewarded ads.
+// Settings, TapTap login, save upload/download, CDK codes, rewarded ads.
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
