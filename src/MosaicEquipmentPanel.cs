@@ -250,17 +250,10 @@ public class MosaicEquipmentPanel : MonoBehaviour
             return;
         }
 
-        if (Singleton<UserManager>.Instance.GetUserCoin() >= Equipment.GetGemSetCost().coinCost)
-        {
-            Singleton<UserManager>.Instance.SetUserCoin(Singleton<UserManager>.Instance.GetUserCoin() -
-                                                        Equipment.GetGemSetCost().coinCost);
-        }
-
-        if (Singleton<UserManager>.Instance.GetUserDiamond() >= Equipment.GetGemSetCost().diamondCost)
-        {
-            Singleton<UserManager>.Instance.SetUserDiamond(Singleton<UserManager>.Instance.GetUserDiamond() -
-                                                           Equipment.GetGemSetCost().diamondCost);
-        }
+        Singleton<UserManager>.Instance.SetUserCoin(Singleton<UserManager>.Instance.GetUserCoin() -
+                                                    Equipment.GetGemSetCost().coinCost);
+        Singleton<UserManager>.Instance.SetUserDiamond(Singleton<UserManager>.Instance.GetUserDiamond() -
+                                                       Equipment.GetGemSetCost().diamondCost);
 
 
         var gemstones = Singleton<UserManager>.Instance.GetPackageGemstoneList();
