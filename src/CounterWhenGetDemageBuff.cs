@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Buff id 18. When its owner is hit it may counterattack, but unlike buff 2 it does not check
-/// isCounter first.
+/// Buff id 18. When its owner is hit it may counterattack; like buff 2 it does not answer a
+/// counter hit.
 /// </summary>
 public class CounterWhenGetDemageBuff : BuffBase
 {
@@ -36,9 +36,9 @@ public class CounterWhenGetDemageBuff : BuffBase
     {
         DemageProcessorData processorData = (DemageProcessorData)data;
 
-        // The roll happens on every hit, including counter hits. Two units holding this buff can
-        // bounce damage back and forth until one roll fails.
-        if (UnityEngine.Random.Range(0f, 1f) < prob)
+        // Counter hits are not answered, so two units holding counter buffs can't bounce damage
+        // back and forth.
+        if (!processorData.isCounter && UnityEngine.Random.Range(0f, 1f) < prob)
         {
 
             Debug.Log("受到攻击反击伤害");

@@ -48,12 +48,10 @@ public class MapItemUI : MonoBehaviour
 
         if (!SingletonMono<GameCopyManager>.Instance.UserChangeGameCopy())
         {
-            // When leaving the current game copy needs no confirmation, the chosen world is
-            // ignored and play resumes at the saved stage and wave.
+            // When leaving the current game copy needs no confirmation, play goes straight to
+            // wave 0 of the chosen world, as it does after the confirm dialog.
             SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-            int stage = Singleton<UserManager>.Instance.GetUserLevelCheckPoint();
-            int wave = Singleton<UserManager>.Instance.GetUserWaveCheckPoint();
-            SingletonMono<GameControl>.Instance.ChangeStage(stage, wave);
+            SingletonMono<GameControl>.Instance.ChangeStage(mapIndex, 0);
         }
         else
         {

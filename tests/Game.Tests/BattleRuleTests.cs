@@ -71,6 +71,21 @@ public class BattleRuleTests
     }
 
     [Fact]
+    public void TheGemCounterAnswersAHitButNotACounterHit()
+    {
+        Prepare(hero, 1000);
+        Prepare(enemy, 1000);
+        IBuff counter = new CounterWhenGetDemageBuff().CreateBuff(hero, EquipmentLevelEnum.White,
+            new CounterWhenGetDemageValueObject { counterValue = 100, prob = 1, restTime = float.PositiveInfinity });
+        hero.GetBuffList().Add(counter);
+        DemageUtil.TakeDemage(hero, enemy, 100, 24, true);
+        Assert.Equal(1000, enemy.hp);
+        DemageUtil.TakeDemage(hero, enemy, 100, 24);
+        hero.GetBuffList().Remove(counter);
+        Assert.True(enemy.hp < 1000);
+    }
+
+    [Fact]
     public void CureIsCappedAtMaxHp()
     {
         Prepare(hero, 900);
