@@ -48,10 +48,9 @@ public class MapItemUI : MonoBehaviour
 
         if (!SingletonMono<GameCopyManager>.Instance.UserChangeGameCopy())
         {
-            // When leaving the current game copy needs no confirmation, play goes straight to
-            // wave 0 of the chosen world, as it does after the confirm dialog.
-            SingletonMono<GameCopyManager>.Instance.ChangeGameCopy(GameCopyEnum.Normal);
-            SingletonMono<GameControl>.Instance.ChangeStage(mapIndex, 0);
+            // When leaving the current game copy needs no confirmation, the confirm dialog's OK
+            // path runs at once: wave 0 of the chosen world.
+            OnDialogOkClick(mapIndex);
         }
         else
         {
